@@ -1,0 +1,550 @@
+using System;
+using System.Drawing;
+using System.Runtime.InteropServices;
+using System.Windows.Forms;
+
+using Lanriro.AdvancedMotorDriver.TypeE;
+
+
+
+namespace econfig
+{
+	public partial class ControlForm : Form
+	{
+
+		public delegate void ControlRequestHandler( int value );
+		public ControlRequestHandler	ControlRequest = null;
+
+		public delegate void StopRequestHandler( byte state );
+		public StopRequestHandler	StopRequest = null;
+
+		public delegate void GetAllRequestHandler();
+		public GetAllRequestHandler GetAllRequest = null;
+
+		public delegate void ReplyRequestHandler( byte index, byte start );
+		public ReplyRequestHandler	ReplyRequest = null;
+
+		private ConfigParameter	wrConfig = null;
+		private ControlParameter wrControl = null;
+
+		private decimal		valCurrentControl;
+
+		public ControlForm()
+		{
+		bool	created = false;
+
+			try
+			{
+				InitializeComponent();
+
+				InitializeUser();
+
+				created = true;
+			}
+			finally
+			{
+				// If initialisation throws, the partly built form is disposed so its handles do
+				// not leak before the exception reaches the caller.
+				if( created == false ) { base.Dispose( true ); }
+			}
+		}
+
+		public bool IsActive
+		{
+			// The U1 marshalling attributes make the bool cross as a single byte for callers
+			// through interop.
+			[param: MarshalAs(UnmanagedType.U1)]
+			set
+			{
+				// Each group is enabled or disabled together; the getter reports only grpSpec, so
+				// the groups must be kept in step through this setter.
+				grpSpec.Enabled		= value;
+
+				grpCtrl.Enabled		= value;
+
+				grpStop.Enabled		= value;
+
+				grpPara.Enabled		= value;
+			}
+
+			[return: MarshalAs(UnmanagedType.U1)]
+			get
+			{
+				return( grpSpec.Enabled );
+			}
+		}
+
+		public bool IsReplyActive
+		{
+			[return: MarshalAs(UnmanagedType.U1)]
+			get
+			{
+				return( chkReplyStart.Checked );
+			}
+		}
+
+		public int PPR
+		{
+			set
+			{
+				decimal	value2 = (decimal)value;
+
+				// Assigning outside 1–5000 throws, because NumericUpDown rejects out-of-range
+				// values.
+				numEncoder.Value = value2;
+			}
+
+			get
+			{
+				int	value2;
+
+				value2 = (int)numEncoder.Value;
+
+				return( value2 );
+			}
+		}
+		
+		public byte SelectParameter
+		{
+			set
+			{
+				// Values above 5 leave the current selection unchanged.
+				switch( value )
+				{
+				case 0: rdoControlState .Checked = true;	break;
+				case 1: rdoMotorOut     .Checked = true;	break;
+				case 2: rdoTemperature  .Checked = true;	break;
+				case 3: rdoCurrent      .Checked = true;	break;
+				case 4: rdoAbsolute     .Checked = true;	break;
+				case 5: rdoRelative     .Checked = true;	break;
+				}
+			}
+
+			get
+			{
+				byte	value;
+
+				// With no radio checked the index falls back to 0, the control state row.
+				if(      rdoControlState .Checked == true ) { value = 0; }
+				else if( rdoMotorOut     .Checked == true ) { value = 1; }
+				else if( rdoTemperature  .Checked == true ) { value = 2; }
+				else if( rdoCurrent      .Checked == true ) { value = 3; }
+				else if( rdoAbsolute     .Checked == true ) { value = 4; }
+				else if( rdoRelative     .Checked == true ) { value = 5; }
+				else                                        { value = 0; }
+
+				return( value );
+			}
+		}
+
+		private void InitializeUser()
+		{
+		int	value;
+
+			value = 0;
+
+			valCurrentControl = (decimal)value;
+		}
+		
+		public void InitializeWriteParameter( ConfigParameter cfg , ControlParameter ctl )
+		{
+			wrConfig = cfg;
+
+			wrControl = ctl;
+		}
+		
+		public void SetControlConfig( ConfigParameter cfg )
+		{
+		// The current-mode range is fixed at ±1707 digital units regardless of the configuration;
+		// open-loop takes its limits from the configuration instead.
+		int	ccw_max = +1707;	// DIGITAL値上限 (CCW)
+		int	cw_max  = -1707;	// DIGITAL値下限 ( CW)
+		
+		int	torque_max = Int32.MaxValue;
+		int	torque_min = Int32.MinValue;
+
+			switch( cfg.ControlMethod )
+			{
+			case (byte)ControlMethodCode.OpenLoop  :
+
+				grpCtrl .Text = "モータ制御（オープンループ）";
+			    
+				// Setting Maximum/Minimum clamps the current Value into range, which can raise
+				// ValueChanged and refresh the preview before the unit text below is updated.
+				numCtrlDigital .Maximum = (decimal)cfg.PositiveMax;
+				numCtrlDigital .Minimum = (decimal)cfg.NegativeMax;
+
+				txtCtrlValue   .Text    = "0.0";
+				lblCtrlUnit    .Text    = "[%]";
+
+				break;
+
+			case (byte)ControlMethodCode.Current   :
+
+				grpCtrl .Text = "モータ制御（電流制御）";
+			
+				numCtrlDigital .Maximum = (decimal)ccw_max;
+				numCtrlDigital .Minimum = (decimal)cw_max;
+
+				txtCtrlValue   .Text    = "0.00";
+				lblCtrlUnit    .Text    = "[A]";
+
+				break;
+
+			case (byte)ControlMethodCode.Speed     :
+
+				grpCtrl .Text = "モータ制御（速度制御）";
+				
+				numCtrlDigital .Maximum = (decimal)torque_max;
+				numCtrlDigital .Minimum = (decimal)torque_min;
+
+				txtCtrlValue   .Text    = "0";
+				lblCtrlUnit    .Text    = "[rpm]";
+
+				break;
+
+			case (byte)ControlMethodCode.Position  :
+
+				grpCtrl .Text = "モータ制御（位置制御）";
+				
+				numCtrlDigital .Maximum = (decimal)torque_max;
+				numCtrlDigital .Minimum = (decimal)torque_min;
+
+				txtCtrlValue   .Text    = "0.0";
+				lblCtrlUnit    .Text    = "[°]";
+
+				break;
+			}
+		
+			switch( cfg.ReplyMode )
+			{
+			case (byte)ReplyModeCode.None      :
+
+				grpPara       .Text = "制御パラメータ（応答無し）";
+
+				btnGetAll     .Enabled = false;
+
+				chkReplyStart .Enabled = false;
+
+				tblPara       .Enabled = false;
+
+				break;
+
+			case (byte)ReplyModeCode.Echo      :
+
+				grpPara       .Text = "制御パラメータ（エコー応答）";
+
+				btnGetAll     .Enabled = true;
+
+				chkReplyStart .Enabled = false;
+
+				tblPara       .Enabled = true;
+
+				break;
+
+			case (byte)ReplyModeCode.Parameter :
+
+				grpPara       .Text = "制御パラメータ（パラメータのみ応答）";
+
+				btnGetAll     .Enabled = true;
+
+				chkReplyStart .Enabled = false;
+
+				tblPara       .Enabled = true;
+
+				break;
+
+			case (byte)ReplyModeCode.Regular   :
+
+				grpPara       .Text = "制御パラメータ（定期応答）";
+
+				btnGetAll     .Enabled = true;
+
+				chkReplyStart .Enabled = true;
+
+				tblPara       .Enabled = true;
+
+				break;
+			}
+			
+			lblCtrlPeriod  .Text = string.Format( "{0:D} [ms]" , cfg.ControlPeriod );
+
+			lblReplyPeriod .Text = string.Format( "{0:D} [ms]" , cfg.ReplyPeriod   );
+		}
+		
+		public void Update( byte start )
+		{
+			// While periodic replies run, the parameter selection is locked so the index sent at
+			// start stays the one being reported.
+			if( start == (byte)ReplyStart.Start )
+			{
+				chkReplyStart   .Text    = "定期応答停止";
+				// Setting Checked here keeps the toggle in step with the board's reported state
+				// rather than with the last click.
+				chkReplyStart   .Checked = true;
+
+				rdoControlState .Enabled = false;
+				rdoMotorOut     .Enabled = false;
+				rdoTemperature  .Enabled = false;
+				rdoCurrent      .Enabled = false;
+				rdoAbsolute     .Enabled = false;
+				rdoRelative     .Enabled = false;
+			}
+			else
+			{
+				chkReplyStart   .Text    = "定期応答開始";
+				chkReplyStart   .Checked = false;
+
+				rdoControlState .Enabled = true;
+				rdoMotorOut     .Enabled = true;
+				rdoTemperature  .Enabled = true;
+				rdoCurrent      .Enabled = true;
+				rdoAbsolute     .Enabled = true;
+				rdoRelative     .Enabled = true;
+			}
+		}
+
+		public void Update( ConfigParameter cfg , ControlParameter ctl )
+		{
+			// With no reply mode the board sends nothing back, so every readout shows "-" rather
+			// than stale numbers.
+			if( cfg.ReplyMode == (byte)ReplyModeCode.None )
+			{
+				lblControlState		.Text = "-";
+				lblMotorOut			.Text = "-";
+				lblTemperature		.Text = "-";
+				lblCurrent			.Text = "-";
+				lblAbsolute			.Text = "-";
+				lblDegree			.Text = "-";
+				lblRelative			.Text = "-";
+				lblRPM				.Text = "-";
+			}
+			else
+			{
+				lblControlState		.Text = ControlStateCodeList.FindText( ctl.State );
+
+
+				double motor_ratio = DataConverter.ToDutyPercent( (int)ctl.Output );
+
+				lblMotorOut			.Text = motor_ratio.ToString( "F1" );
+
+
+				double motor_temp  = DataConverter.ToTemperatureDegC( (int)ctl.Temperature );
+
+				lblTemperature		.Text = motor_temp .ToString( "F1" );
+
+
+				double motor_p3phase = DataConverter.ToCurrentAmpere( (int)ctl.Current );
+
+				lblCurrent			.Text = motor_p3phase .ToString( "F2" );
+
+
+				int degree_pulse = ctl.Absolute;
+
+				lblAbsolute			.Text = degree_pulse .ToString( "D" );
+
+				// Degrees and rpm are derived from the encoder resolution currently entered on the
+				// form, not from a value read from the board, so changing numEncoder changes these
+				// readouts.
+				double degree	   = DataConverter.ToAbsoluteDegree( (int)numEncoder.Value , ctl.Absolute );
+
+				lblDegree			.Text = degree .ToString( "F1" );
+
+
+				int	rpm_pulse = ctl.Relative;
+
+				lblRelative			.Text = rpm_pulse .ToString( "D" );
+
+				double rpm		   = DataConverter.ToRelativeRPM( (int)numEncoder.Value , (int)cfg.ControlPeriod , ctl.Relative );
+
+				lblRPM				.Text = rpm .ToString( "F1" );
+			}
+		}
+
+		private void numCtrlDigital_ValueChanged( object sender, EventArgs e )
+		{
+		double	val;
+		int		current;
+		decimal	def;
+
+			current = (int)numCtrlDigital .Value;
+
+			def = (decimal)current;
+
+			// Bold marks a value that differs from the last one sent (valCurrentControl); regular
+			// means the box matches what the board was last told.
+			if( valCurrentControl == def ) { numCtrlDigital .Font = new Font( numCtrlDigital .Font , FontStyle.Regular ); }
+			else                           { numCtrlDigital .Font = new Font( numCtrlDigital .Font , FontStyle.Bold ); }
+
+
+			// wrConfig must be set through InitializeWriteParameter before the first value change,
+			// or this dereference throws. The preview uses the same converters as the readout, so
+			// e.g. in Speed mode the digital value is turned into rpm with the current encoder
+			// resolution and control period.
+			switch( wrConfig.ControlMethod )
+			{
+			case (byte)ControlMethodCode.OpenLoop  :
+					
+				val = DataConverter.ToDutyPercent( current );
+
+				txtCtrlValue .Text = val .ToString( "F1" );
+
+				break;
+
+			case (byte)ControlMethodCode.Current   :
+					
+				val = DataConverter.ToCurrentAmpere( current );
+
+				txtCtrlValue .Text = val .ToString( "F2" );
+
+				break;
+
+			case (byte)ControlMethodCode.Speed     :
+
+				val = DataConverter.ToRelativeRPM( (int)numEncoder.Value , (int)wrConfig.ControlPeriod , current );
+
+				txtCtrlValue .Text = val .ToString( "F0" );
+
+				break;
+
+			case (byte)ControlMethodCode.Position  :
+
+				val = DataConverter.ToAbsoluteDegree( (int)numEncoder.Value , current );
+
+				txtCtrlValue .Text = val .ToString( "F1" );
+
+				break;
+			}
+
+
+		}
+		
+		private void numCtrlDigital_KeyPress( object sender, KeyPressEventArgs e )
+		{
+		decimal	val;
+
+			if( e.KeyChar != 13 ) { return; }
+			
+			val	= numCtrlDigital .Value;
+			
+			// Sends the truncated integer; the spin box holds whole numbers only, so the cast
+			// drops nothing. ControlRequest is invoked without a null check, so the owner must
+			// assign it before the user can press Enter here.
+			ControlRequest( (int)val );
+			
+			// The value is read again after the request returns, so the baseline recorded below is
+			// whatever the box holds once the handler has run.
+			val		= numCtrlDigital .Value;
+
+			valCurrentControl = val;
+			
+			numCtrlDigital .Font = new Font( numCtrlDigital .Font , FontStyle.Regular );
+
+		}
+
+		private void btnCtrlUpdate_Click( object sender, EventArgs e )
+		{
+		decimal	val;
+
+			val	= numCtrlDigital .Value;
+			
+			ControlRequest( (int)val );
+			
+			val		= numCtrlDigital .Value;
+
+			valCurrentControl = val;
+			
+			numCtrlDigital .Font = new Font( numCtrlDigital .Font , FontStyle.Regular );
+		}
+
+		private void numCtrlDigital_Validated( object sender, EventArgs e )
+		{
+
+		}
+
+		private void btnMotorDisable_Click( object sender, EventArgs e )
+		{
+		int	val;
+		decimal	def;
+
+			val = 0;
+
+			// Stop handlers send the request first and only then zero the local control value, so
+			// the display reflects a stop that has already been issued.
+			StopRequest( (byte)StopMethodCode.Disable );
+
+			def = (decimal)val;
+
+			// Resetting to zero raises ValueChanged, which may briefly show bold; the font and
+			// baseline are then forced back so zero counts as already sent after a stop.
+			numCtrlDigital .Value = def;
+
+			numCtrlDigital .Font = new Font( numCtrlDigital .Font , FontStyle.Regular );
+
+			def = (decimal)val;
+
+			valCurrentControl = def;
+		}
+		
+		private void btnMotorFree_Click( object sender, EventArgs e )
+		{
+		int	val;
+		decimal	def;
+
+			val = 0;
+
+			StopRequest( (byte)StopMethodCode.Free );
+
+			def = (decimal)val;
+
+			numCtrlDigital .Value = def;
+
+			numCtrlDigital .Font = new Font( numCtrlDigital .Font , FontStyle.Regular );
+
+			def = (decimal)val;
+
+			valCurrentControl = def;
+		}
+
+		private void btnMotorBrake_Click( object sender, EventArgs e )
+		{
+		int	val;
+		decimal	def;
+
+			val = 0;
+
+			StopRequest( (byte)StopMethodCode.Brake );
+
+			def = (decimal)val;
+
+			numCtrlDigital .Value = def;
+			numCtrlDigital .Font = new Font( numCtrlDigital .Font , FontStyle.Regular );
+
+			def = (decimal)val;
+
+			valCurrentControl = def;
+		}
+
+		private void btnGetAll_Click( object sender, EventArgs e )
+		{
+			GetAllRequest();
+		}
+
+		private void chkReplyStart_Click( object sender, EventArgs e )
+		{
+		byte	val;
+		byte	start;
+
+			start = 0;
+
+			// The index follows the radio order 0–5 defined in SelectParameter; start is 1 when
+			// the toggle is now checked, because Click fires after Checked has already flipped.
+			val = SelectParameter;
+
+			if( chkReplyStart.Checked == true ) { start = 1; }
+			else                                { start = 0; }
+
+			ReplyRequest( val , start );
+		}
+	}
+}

@@ -1,0 +1,160 @@
+using System;
+using System.Runtime.InteropServices;
+
+namespace Lanriro.AdvancedMotorDriver.TypeE {
+
+/// <summary>サーボAmpの制御モニタ機能に関するクラス</summary>
+public class ControlParameter : IDisposable {
+	/// <summary>
+	/// Same ownership rule as ConfigParameter: memory is freed only when this instance allocated
+	/// it.
+	/// </summary>
+	unsafe private EFMT_PARA_CONTROL_PARAM* ctrl;
+	private Boolean is_malloc;
+
+
+	//--------------------------------------------------
+	// コンストラクタ・デストラクタ
+	//--------------------------------------------------
+
+	///<summary>
+	///指定したポインタで初期化します。
+	///</summary>
+	unsafe public ControlParameter(EFMT_PARA_CONTROL_PARAM* para) {
+		// Used by DataFormat to give a view onto offset 92 of its own block, so this object must
+		// not outlive that block.
+		this.ctrl = para;
+		is_malloc = false;
+	}
+
+	///<summary>
+	///メモリの確保を行いインスタンスを初期化します。
+	///</summary>
+	unsafe public ControlParameter() {
+		// メモリを確保
+		ctrl = (EFMT_PARA_CONTROL_PARAM*)Module1.malloc(16);
+		if (ctrl == null) {
+			is_malloc = false;
+			throw new FormatException("メモリの確保ができません。");
+		}
+		else {
+			is_malloc = true;
+		}
+	}
+	// 開放ヘルパ
+	unsafe private void m_Free() {
+		if (is_malloc != false) {
+			Module1.free( (void*)ctrl );
+			// Reset so that a later Dispose or finalizer does not free the block again.
+			is_malloc = false;
+		}
+	}
+	// デストラクタ
+	~ControlParameter()
+	{
+		m_Free();
+	}
+	//--------------------------------------------------
+	// プロパティ・メソッド・イベント
+	//--------------------------------------------------
+
+	//--------------------------------------------------
+	// Controlパラメータデータ
+	//--------------------------------------------------
+
+	/// <summary>Control : 制御SW状態</summary>
+	unsafe public Byte State {
+		set {
+			*(Byte*)ctrl = value;
+		}
+		get {
+			Byte ret_val = *(Byte*)ctrl;
+			return ret_val;
+		}
+	}
+
+	/// <summary>Control : モータ制御指令値</summary>
+	unsafe public Int16 Output {
+		// Offset 2 rather than 1 because the Int16 needs 2-byte alignment after the single State
+		// byte.
+		set {
+			*(Int16*)((Byte*)ctrl + 2) = value;
+		}
+		get {
+			Int16 ret_val = *(Int16*)((Byte*)ctrl + 2);
+			return ret_val;
+		}
+	}
+
+	/// <summary>Control : Amp 温度</summary>
+	unsafe public UInt16 Temperature {
+		set {
+			*(UInt16*)((Byte*)ctrl + 4) = value;
+		}
+		get {
+			UInt16 ret_val = *(UInt16*)((Byte*)ctrl + 4);
+			return ret_val;
+		}
+	}
+
+	/// <summary>Control : モータ電流</summary>
+	unsafe public Int16 Current {
+		set {
+			*(Int16*)((Byte*)ctrl + 6) = value;
+		}
+		get {
+			Int16 ret_val = *(Int16*)((Byte*)ctrl + 6);
+			return ret_val;
+		}
+	}
+
+	/// <summary>Control : 絶対位置</summary>
+	unsafe public Int32 Absolute {
+		set {
+			*(Int32*)((Byte*)ctrl + 8) = value;
+		}
+		get {
+			Int32 ret_val = *(Int32*)((Byte*)ctrl + 8);
+			return ret_val;
+		}
+	}
+
+	/// <summary>Control : 相対位置</summary>
+	unsafe public Int32 Relative {
+		set {
+			*(Int32*)((Byte*)ctrl + 12) = value;
+		}
+		get {
+			Int32 ret_val = *(Int32*)((Byte*)ctrl + 12);
+			return ret_val;
+		}
+	}
+	//--------------------------------------------------
+	// デストラクタ
+	//--------------------------------------------------
+	protected virtual void Dispose( [MarshalAs(UnmanagedType.U1)] Boolean disposing ) {
+		if( disposing ) {
+			m_Free();
+		}
+		else {
+			// アンマネージリソースの削除
+			m_Free();
+		}
+	}
+	// Dispose(bool)
+	//--------------------------------------------------
+	// IDisposableインターフェース
+	//--------------------------------------------------
+	// Dispose を実装するには，Dispose(Boolean)は必ず実装すること
+
+	/// <summary>リソースの開放</summary>
+	public void Dispose() {
+		Dispose(true);        // 自身は解放
+		GC.SuppressFinalize(this);    // クリーンアップをしない
+	}
+	// Dispose()
+}
+// ControlParameterクラス
+
+}
+// Lanriro.AdvancedMotorDriver.TypeE名前空間

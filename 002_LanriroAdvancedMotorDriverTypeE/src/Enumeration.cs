@@ -1,0 +1,932 @@
+using System;
+
+namespace Lanriro.AdvancedMotorDriver.TypeE
+{
+
+using CommandCode = System.Byte;
+using ModeCode = System.Byte;
+using SystemClockCode = System.Byte;
+using ErrorReplyCode = System.Byte;
+using CommInterfaceCode = System.Byte;
+using ZeroStateCode = System.Byte;
+using ControlMethodCode = System.Byte;
+using ControlStateCode = System.Byte;
+using ControlReplyCode = System.Byte;
+using ReplyStartCode = System.Byte;
+using ErrorCode = System.Byte;
+using TestItemIndex = System.Byte;
+using ProductInfomationIndex = System.Byte;
+using ConfigParameterIndex = System.Byte;
+using ControlParameterIndex = System.Byte;
+
+////////////////////////////////////////////////////////////////
+
+public class ByteCodeList
+{
+	/// <summary>
+	/// Codes and texts are parallel arrays: the entry at one index in each belongs together, and
+	/// cnt is the length of both.
+	/// </summary>
+	private int cnt = 0;
+	private byte[] codes = null;
+	private string[] texts = null;
+
+	public ByteCodeList()
+	{
+		cnt = 0; codes = null; texts = null;
+	}
+
+	public int Count {
+		get {
+			return cnt;
+		}
+	}
+
+	/// <summary>
+	/// Grows both arrays by one on every call, so building a table of n entries copies O(n²)
+	/// elements. That only matters for large tables. Duplicates are not rejected; lookups then
+	/// return the first match.
+	/// </summary>
+	public void Add (byte code, string text)
+	{
+		// Before the first Add both arrays are null, so they are allocated here rather than
+		// resized.
+		if (cnt == 0)
+		{
+			codes = new byte[1];
+			texts = new string[1];
+		}
+		else
+		{
+			Array.Resize(ref codes, cnt+1);
+			Array.Resize(ref texts, cnt+1);
+		}
+		codes[cnt] = code;
+		texts[cnt] = text;
+		++cnt;
+	}
+
+	/// <summary>
+	/// Returns the code at the first index whose text equals the argument. Text not in the table
+	/// gives index -1, and the array access then throws IndexOutOfRangeException. On an empty list
+	/// texts is null, and Array.IndexOf throws ArgumentNullException.
+	/// </summary>
+	public byte FindCode (string text)
+	{
+		int n;
+		n = Array.IndexOf(texts, text);
+		return codes[n];
+	}
+
+	/// <summary>
+	/// This is the reverse lookup by code, with the same failure cases as FindCode. A code that is
+	/// not listed throws instead of returning a default text.
+	/// </summary>
+	public string FindText (byte code)
+	{
+		int n;
+		n = Array.IndexOf(codes, code);
+		return texts[n];
+	}
+	
+	/// <summary>
+	/// Returns the internal array itself, not a copy, so callers that write into it change every
+	/// later lookup. On an empty list this returns null.
+	/// </summary>
+	public byte[] GetCodes ()
+	{
+		return codes;
+	}
+	
+	/// <summary>
+	/// Returns the internal array as well, with the same sharing and the same null result on an
+	/// empty list as GetCodes.
+	/// </summary>
+	public string[] GetTexts ()
+	{
+		return texts;
+	}
+}
+
+//////////////////////////////////////////////////////////////////////
+
+public struct CommandCodeList
+{
+	public const CommandCode None            = 0;
+	public const CommandCode Test            = 1;
+	public const CommandCode Reserve1        = 2;
+	public const CommandCode ProductGet      = 3;
+	public const CommandCode Reserve2        = 4;
+	public const CommandCode ErrorGet        = 5;
+	public const CommandCode ModeGet         = 6;
+	public const CommandCode ModeSet         = 7;
+	public const CommandCode DefaultLoad     = 16;
+	public const CommandCode ConfigGet       = 17;
+	public const CommandCode ConfigSet       = 18;
+	public const CommandCode UserConfigLoad  = 19;
+	public const CommandCode UserConfigSave  = 20;
+	public const CommandCode EncorderClear   = 21;
+	public const CommandCode MotorStop       = 32;
+	public const CommandCode MotorControl    = 33;
+	public const CommandCode ControlGet      = 34;
+	public const CommandCode ReplyStart      = 35;
+	/// <summary>
+	/// 255 has bit 7 set, so masking with RequestMask turns it into 127. Because of this,
+	/// FindText(Error) looks up 127, which is not in the table.
+	/// </summary>
+	public const CommandCode Error           = 255;
+	public const CommandCode ReplyMask       = 128;
+	public const CommandCode RequestMask     = 127;
+	public static readonly int Count;
+	
+	private static readonly ByteCodeList list;
+	
+	/// <summary>
+	/// The texts must stay unique because FindCode returns the first match. The codes added here
+	/// must equal the constants above, since lookups go by value.
+	/// </summary>
+	static CommandCodeList ()
+	{
+		list = new ByteCodeList();
+		list.Add(0  , "コマンド無し");
+		list.Add(1  , "テスト");
+		list.Add(2  , "予約コマンド１");
+		list.Add(3  , "製品情報の取得");
+		list.Add(4  , "予約コマンド２");
+		list.Add(5  , "エラーの取得");
+		list.Add(6  , "モードの取得");
+		list.Add(7  , "モードの変更");
+		list.Add(16 , "初期設定の読込み");
+		list.Add(17 , "設定の取得");
+		list.Add(18 , "設定の変更");
+		list.Add(19 , "ユーザー設定の読込");
+		list.Add(20 , "ユーザー設定の保存");
+		list.Add(21 , "エンコーダカウンタ値のクリア");
+		list.Add(32 , "モータの停止");
+		list.Add(33 , "モータの制御");
+		list.Add(34 , "制御パラメータの取得");
+		list.Add(35 , "定期応答の開始・終了");
+		list.Add(255, "エラー");
+		Count = list.Count;
+	}
+	
+	public static CommandCode FindCode (string text)
+	{
+		return list.FindCode(text);
+	}
+
+	/// <summary>
+	/// The reply bit is stripped first, so a reply code such as 0x86 gives the same text as request
+	/// 0x06.
+	/// </summary>
+	public static string FindText (CommandCode code)
+	{
+		return list.FindText((CommandCode)(code & RequestMask));
+	}
+
+	/// <summary>
+	/// ToReply(7) gives 0x87 (135), and ToRequest(0x87) gives 7 back. A code that already has bit 7
+	/// set is unchanged by ToReply.
+	/// </summary>
+	public static CommandCode ToReply (CommandCode request)
+	{
+		return (CommandCode)(request | ReplyMask);
+	}
+	
+	public static CommandCode ToRequest (CommandCode reply)
+	{
+		return (CommandCode)(reply & RequestMask);
+	}
+	
+	public static CommandCode[] GetCodes ()
+	{
+		return list.GetCodes();
+	}
+	
+	public static string[] GetTexts ()
+	{
+		return list.GetTexts();
+	}
+}
+
+//////////////////////////////////////////////////////////////////////
+
+public struct ModeCodeList
+{
+	public const ModeCode Initialize = 0;
+	public const ModeCode Reset      = 1;
+	public const ModeCode Config     = 2;
+	public const ModeCode Control    = 3;
+	public const ModeCode BusOff     = 4;
+	public static readonly int Count;
+	
+	private static readonly ByteCodeList list;
+
+	static ModeCodeList ()
+	{
+		list = new ByteCodeList();
+		list.Add(0, "初期化モード");
+		list.Add(1, "リセットモード");
+		list.Add(2, "設定モード");
+		list.Add(3, "制御モード");
+		list.Add(4, "バスオフモード");
+		Count = list.Count;
+	}
+	
+	public static ModeCode FindCode (string text)
+	{
+		return list.FindCode(text);
+	}
+
+	public static string FindText (ModeCode code)
+	{
+		return list.FindText(code);
+	}
+	
+	public static ModeCode[] GetCodes ()
+	{
+		return list.GetCodes();
+	}
+	
+	public static string[] GetTexts ()
+	{
+		return list.GetTexts();
+	}
+}
+
+//////////////////////////////////////////////////////////////////////
+
+public struct SystemClockCodeList
+{
+	public const SystemClockCode F64_0000MHz = 0;
+	public const SystemClockCode F58_9824MHz = 1;
+	public static readonly int Count;
+	
+	private static readonly ByteCodeList list;
+
+	static SystemClockCodeList ()
+	{
+		list = new ByteCodeList();
+		list.Add((byte)F64_0000MHz, "64.0000MHz");
+		list.Add((byte)F58_9824MHz, "58.9824MHz");
+		Count = list.Count;
+	}
+	
+	public static SystemClockCode FindCode (string text)
+	{
+		return list.FindCode(text);
+	}
+
+	public static string FindText (SystemClockCode code)
+	{
+		return list.FindText(code);
+	}
+	
+	public static SystemClockCode[] GetCodes ()
+	{
+		return list.GetCodes();
+	}
+	
+	public static string[] GetTexts ()
+	{
+		return list.GetTexts();
+	}
+	
+	public static int ToHz (SystemClockCode code)
+	{
+		switch (code)
+		{
+		case F64_0000MHz: return (int)640000;
+		case F58_9824MHz: return (int)589824;
+		default: break;
+		}
+		
+		return (int)0;
+	}
+	
+	/// <summary>
+	/// Any code not listed here returns 0.0 instead of throwing, unlike FindText.
+	/// </summary>
+	public static double ToMHz (SystemClockCode code)
+	{
+		switch (code)
+		{
+		case F64_0000MHz: return 64.0000;
+		case F58_9824MHz: return 58.9824;
+		default: break;
+		}
+		
+		return 0.0;
+	}
+}
+
+//////////////////////////////////////////////////////////////////////
+
+public struct ErrorReplyCodeList
+{
+	public const ErrorReplyCode None     = 0;
+	public const ErrorReplyCode Periodic = 1;
+	public static readonly int Count;
+	
+	private static readonly ByteCodeList list;
+
+	static ErrorReplyCodeList ()
+	{
+		list = new ByteCodeList();
+		list.Add((byte)None, "応答無し");
+		list.Add((byte)Periodic, "定期応答");
+		Count = list.Count;
+	}
+	
+	public static ErrorReplyCode FindCode (string text)
+	{
+		return list.FindCode(text);
+	}
+
+	public static string FindText (ErrorReplyCode code)
+	{
+		return list.FindText(code);
+	}
+	
+	public static ErrorReplyCode[] GetCodes ()
+	{
+		return list.GetCodes();
+	}
+	
+	public static string[] GetTexts ()
+	{
+		return list.GetTexts();
+	}
+}
+
+//////////////////////////////////////////////////////////////////////
+
+public struct CommInterfaceCodeList
+{
+	public const CommInterfaceCode None        = 0;
+	public const CommInterfaceCode USB         = 1;
+	public const CommInterfaceCode FullFourWire = 2;
+	public const CommInterfaceCode HalfTwoWire = 3;
+	public const CommInterfaceCode CAN         = 4;
+	public static readonly int Count;
+	
+	private static readonly ByteCodeList list;
+
+	static CommInterfaceCodeList ()
+	{
+		list = new ByteCodeList();
+		list.Add((byte)None, "なし");
+		list.Add((byte)USB,  "USB");
+		list.Add((byte)FullFourWire, "RS422/485F4");
+		list.Add((byte)HalfTwoWire,  "RS422/485H2");
+		list.Add((byte)CAN,  "CAN");
+		Count = list.Count;
+	}
+	
+	public static CommInterfaceCode FindCode (string text)
+	{
+		return list.FindCode(text);
+	}
+
+	public static string FindText (CommInterfaceCode code)
+	{
+		return list.FindText(code);
+	}
+	
+	public static CommInterfaceCode[] GetCodes ()
+	{
+		return list.GetCodes();
+	}
+	
+	public static string[] GetTexts ()
+	{
+		return list.GetTexts();
+	}
+}
+
+//////////////////////////////////////////////////////////////////////
+
+public struct ZeroStateCodeList
+{
+	public const ZeroStateCode MotorFree  = 0;
+	public const ZeroStateCode MotorBrake = 1;
+	public static readonly int Count;
+
+	private static readonly ByteCodeList list;
+
+	static ZeroStateCodeList ()
+	{
+		list = new ByteCodeList();
+		list.Add((byte)MotorFree,  "モータフリー");
+		list.Add((byte)MotorBrake, "モータブレーキ");
+		Count = list.Count;
+	}
+	
+	public static ZeroStateCode FindCode (string text)
+	{
+		return list.FindCode(text);
+	}
+
+	public static string FindText (ZeroStateCode code)
+	{
+		return list.FindText(code);
+	}
+	
+	public static ZeroStateCode[] GetCodes ()
+	{
+		return list.GetCodes();
+	}
+	
+	public static string[] GetTexts ()
+	{
+		return list.GetTexts();
+	}
+}
+
+//////////////////////////////////////////////////////////////////////
+
+public struct ControlMethodCodeList
+{
+	public const ControlMethodCode OpenLoop = 0;
+	public const ControlMethodCode Current = 1;
+	public const ControlMethodCode Velocity = 2;
+	public const ControlMethodCode Position = 3;
+	public static readonly int Count;
+	
+	private static readonly ByteCodeList list;
+	
+	static ControlMethodCodeList ()
+	{
+		list = new ByteCodeList();
+		list.Add((byte)OpenLoop,  "オープンループ");
+		list.Add((byte)Current,   "電流制御");
+		list.Add((byte)Velocity,  "速度制御");
+		list.Add((byte)Position,  "位置制御");
+		Count = list.Count;
+	}
+	
+	public static ControlMethodCode FindCode (string text)
+	{
+		return list.FindCode(text);
+	}
+
+	public static string FindText (ControlMethodCode code)
+	{
+		return list.FindText(code);
+	}
+	
+	public static ControlMethodCode[] GetCodes ()
+	{
+		return list.GetCodes();
+	}
+	
+	public static string[] GetTexts ()
+	{
+		return list.GetTexts();
+	}
+}
+
+//////////////////////////////////////////////////////////////////////
+
+public struct ControlStateCodeList
+{
+	public const ControlStateCode MotorDisable = 0;
+	public const ControlStateCode MotorFree    = 1;
+	public const ControlStateCode MotorBrake   = 2;
+	public const ControlStateCode MotorControl = 3;
+	public const ControlStateCode TempOver     = 4;
+	public static readonly int Count;
+
+	private static readonly ByteCodeList list;
+
+	static ControlStateCodeList ()
+	{
+		list = new ByteCodeList();
+		list.Add((byte)MotorDisable, "モータディセーブル");
+		list.Add((byte)MotorFree,    "モータフリー");
+		list.Add((byte)MotorBrake,   "モータブレーキ");
+		list.Add((byte)MotorControl, "モータ制御");
+		list.Add((byte)TempOver,     "温度保護");
+		Count = list.Count;
+	}
+	
+	public static ControlStateCode FindCode (string text)
+	{
+		return list.FindCode(text);
+	}
+
+	public static string FindText (ControlStateCode code)
+	{
+		return list.FindText(code);
+	}
+	
+	public static ControlStateCode[] GetCodes ()
+	{
+		return list.GetCodes();
+	}
+	
+	public static string[] GetTexts ()
+	{
+		return list.GetTexts();
+	}
+}
+
+//////////////////////////////////////////////////////////////////////
+
+public struct ControlReplyCodeList
+{
+	public const ControlReplyCode None    = 0;
+	public const ControlReplyCode Echo    = 1;
+	public const ControlReplyCode GetOnly = 2;
+	public const ControlReplyCode Periodic = 3;
+	public static readonly int Count;
+
+	private static readonly ByteCodeList list;
+
+	static ControlReplyCodeList ()
+	{
+		list = new ByteCodeList();
+		list.Add((byte)None, "応答無し");
+		list.Add((byte)Echo, "エコー応答");
+		list.Add((byte)GetOnly, "取得応答");
+		list.Add((byte)Periodic, "定期応答");
+		Count = list.Count;
+	}
+	
+	public static ControlReplyCode FindCode (string text)
+	{
+		return list.FindCode(text);
+	}
+
+	public static string FindText (ControlReplyCode code)
+	{
+		return list.FindText(code);
+	}
+	
+	public static ControlReplyCode[] GetCodes ()
+	{
+		return list.GetCodes();
+	}
+	
+	public static string[] GetTexts ()
+	{
+		return list.GetTexts();
+	}
+}
+
+//////////////////////////////////////////////////////////////////////
+
+public struct ReplyStartCodeList
+{
+	public const ReplyStartCode Stop = 0;
+	public const ReplyStartCode Start = 1;
+	public static readonly int Count;
+
+	private static readonly ByteCodeList list;
+
+	static ReplyStartCodeList ()
+	{
+		list = new ByteCodeList();
+		list.Add((byte)Stop, "定期応答停止");
+		list.Add((byte)Start, "定期応答開始");
+		Count = list.Count;
+	}
+	
+	public static ReplyStartCode FindCode (string text)
+	{
+		return list.FindCode(text);
+	}
+
+	public static string FindText (ReplyStartCode code)
+	{
+		return list.FindText(code);
+	}
+	
+	public static ReplyStartCode[] GetCodes ()
+	{
+		return list.GetCodes();
+	}
+	
+	public static string[] GetTexts ()
+	{
+		return list.GetTexts();
+	}
+}
+
+//////////////////////////////////////////////////////////////////////
+
+public struct ErrorCodeList
+{
+	public const ErrorCode Null = 0;
+	public const ErrorCode FlashOverflow = unchecked((byte)0x10);
+	public const ErrorCode FlashVerify = unchecked((byte)0x11);
+	public const ErrorCode FlashBusy = unchecked((byte)0x12);
+	public const ErrorCode FlashProgram = unchecked((byte)0x13);
+	public const ErrorCode FlashWRProtected = unchecked((byte)0x14);
+	public const ErrorCode FlashTimeout = unchecked((byte)0x15);
+	public const ErrorCode UsartOverrun = unchecked((byte)0x20);
+	public const ErrorCode UsartNoise = unchecked((byte)0x21);
+	public const ErrorCode UsartFraming = unchecked((byte)0x22);
+	public const ErrorCode UsartParity = unchecked((byte)0x23);
+	public const ErrorCode UsartDma = unchecked((byte)0x24);
+	public const ErrorCode UsartTimeout = unchecked((byte)0x25);
+	public const ErrorCode UsartSum = unchecked((byte)0x26);
+	public const ErrorCode CanPassive = unchecked((byte)0x30);
+	public const ErrorCode CanBusOff = unchecked((byte)0x31);
+	public const ErrorCode SystemCommand = unchecked((byte)0x80);
+	public const ErrorCode SystemSize = unchecked((byte)0x81);
+	public const ErrorCode SystemIndex = unchecked((byte)0x82);
+	public const ErrorCode ConfigCommand = unchecked((byte)0x90);
+	public const ErrorCode ConfigSize = unchecked((byte)0x91);
+	public const ErrorCode ConfigIndex = unchecked((byte)0x92);
+	public const ErrorCode ConfigProduct = unchecked((byte)0x93);
+	public const ErrorCode ConfigUser = unchecked((byte)0x94);
+	public const ErrorCode CommBusOff = unchecked((byte)0xA0);
+	public const ErrorCode ControlCommand = unchecked((byte)0xB0);
+	public const ErrorCode ControlSize = unchecked((byte)0xB1);
+	public const ErrorCode ControlIndex = unchecked((byte)0xB2);
+	public const ErrorCode ControlTempOver = unchecked((byte)0xB3);
+	public const ErrorCode ControlCountOver = unchecked((byte)0xB4);
+	public const ErrorCode ControlReplyMode = unchecked((byte)0xB5);
+	public const ErrorCode ControlReplyStart = unchecked((byte)0xB6);
+	public const ErrorCode ModeNone = unchecked((byte)0xC0);
+	public const ErrorCode ModeInit = unchecked((byte)0xC1);
+	public const ErrorCode ModeRun = unchecked((byte)0xC2);
+	public const ErrorCode Unknown = unchecked((byte)0xFF);
+	public static readonly int Count;
+	
+	private static readonly ByteCodeList list;
+
+	/// <summary>
+	/// Every constant above must have a matching entry here, or FindText throws for it.
+	/// </summary>
+	static ErrorCodeList ()
+	{
+		list = new ByteCodeList();
+		list.Add(0x00, "エラー無し");
+		list.Add(0x10, "Flashにアクセスできる領域を超えました。");
+		list.Add(0x11, "Flashに書込みしたデータと読込んだデータが違います。");
+		list.Add(0x12, "Flashは現在ビジー状態です。");
+		list.Add(0x13, "Flashの書込みに問題がありました。");
+		list.Add(0x14, "Flashの指定領域は保護されています。");
+		list.Add(0x15, "Flashの書込み待ち時間を過ぎました。");
+		list.Add(0x20, "USARTの受信処理が終わる前に次のデータを受信しました。");
+		list.Add(0x21, "USARTの受信データにノイズを検出しました。");
+		list.Add(0x22, "USARTのストップビットを検出できませんでした。");
+		list.Add(0x23, "USARTのパリティエラーを検出しました。");
+		list.Add(0x24, "USARTのDMA転送に問題がありました。");
+		list.Add(0x25, "USARTフォーマットの受信待ち時間を過ぎました。");
+		list.Add(0x26, "USARTフォーマットのチェックサムがあっていません。");
+		list.Add(0x30, "CANがパッシブ状態にあります。");
+		list.Add(0x31, "CANがバスオフ状態にあります。");
+		list.Add(0x80, "システムコマンドに問題があります。");
+		list.Add(0x81, "システムコマンドのデータサイズに問題があります。");
+		list.Add(0x82, "システムコマンドのインデックスに問題があります。");
+		list.Add(0x90, "設定コマンドに問題があります。");
+		list.Add(0x91, "設定コマンドのデータサイズに問題があります。");
+		list.Add(0x92, "設定コマンドのインデックスに問題があります。");
+		list.Add(0x93, "製品情報の設定データが保存されていません。");
+		list.Add(0x94, "ユーザーの設定データが保存されていません。");
+		list.Add(0xA0, "通信がバスオフ状態にあります。");
+		list.Add(0xB0, "制御コマンドに問題があります。");
+		list.Add(0xB1, "制御コマンドのデータサイズに問題があります。");
+		list.Add(0xB2, "制御コマンドのインデックスに問題があります。");
+		list.Add(0xB3, "ドライバの温度が保護温度を超えています。");
+		list.Add(0xB4, "エンコーダカウントの値がオーバーフローしました。");
+		list.Add(0xB5, "応答モードに問題があります。");
+		list.Add(0xB6, "応答開始に問題があります。");
+		list.Add(0xC0, "指定したモードが存在しません。");
+		list.Add(0xC1, "初期化モード中です。");
+		list.Add(0xC2, "指定したモードは動作中です。");
+		list.Add(0xFF, "不明なエラー");
+		Count = list.Count;
+	}
+	
+	public static ErrorCode FindCode (string text)
+	{
+		return list.FindCode(text);
+	}
+
+	public static string FindText (ErrorCode code)
+	{
+		return list.FindText(code);
+	}
+	
+	public static ErrorCode[] GetCodes ()
+	{
+		return list.GetCodes();
+	}
+	
+	public static string[] GetTexts ()
+	{
+		return list.GetTexts();
+	}
+}
+
+//////////////////////////////////////////////////////////////////////
+
+public struct TestItemIndexList
+{
+	public const TestItemIndex EchoData  = 0;
+	public const TestItemIndex BlinkPeriod  = 1;
+	public static readonly int Count;
+	
+	private static readonly ByteCodeList list;
+
+	static TestItemIndexList ()
+	{
+		list = new ByteCodeList();
+		list.Add((byte)EchoData, "エコーデータ");
+		list.Add((byte)BlinkPeriod, "点滅周期");
+		Count = list.Count;
+	}
+	
+	public static TestItemIndex FindCode (string text)
+	{
+		return list.FindCode(text);
+	}
+
+	public static string FindText (TestItemIndex code)
+	{
+		return list.FindText(code);
+	}
+	
+	public static TestItemIndex[] GetCodes ()
+	{
+		return list.GetCodes();
+	}
+	
+	public static string[] GetTexts ()
+	{
+		return list.GetTexts();
+	}
+}
+
+//////////////////////////////////////////////////////////////////////
+
+public struct ProductInfomationIndexList
+{
+	public const ProductInfomationIndex HardwareVersion = 0;
+	public const ProductInfomationIndex FirmwareVersion = 1;
+	public const ProductInfomationIndex TypeName = 2;
+	public const ProductInfomationIndex SerialNumber = 3;
+	public static readonly int Count;
+	
+	private static readonly ByteCodeList list;
+
+	static ProductInfomationIndexList ()
+	{
+		list = new ByteCodeList();
+		list.Add((byte)HardwareVersion, "ハードウェアバージョン");
+		list.Add((byte)FirmwareVersion, "ファームウェアバージョン");
+		list.Add((byte)TypeName, "型名末尾４文字");
+		list.Add((byte)SerialNumber, "シリアル番号");
+		Count = list.Count;
+	}
+	
+	public static ProductInfomationIndex FindCode (string text)
+	{
+		return list.FindCode(text);
+	}
+
+	public static string FindText (ProductInfomationIndex code)
+	{
+		return list.FindText(code);
+	}
+	
+	public static ProductInfomationIndex[] GetCodes ()
+	{
+		return list.GetCodes();
+	}
+	
+	public static string[] GetTexts ()
+	{
+		return list.GetTexts();
+	}
+}
+
+//////////////////////////////////////////////////////////////////////
+
+public struct ConfigParameterIndexList
+{
+	public const ConfigParameterIndex SystemClock = 0;
+	public const ConfigParameterIndex ErrorMode = 1;
+	public const ConfigParameterIndex ErrorPeriod = 2;
+	public const ConfigParameterIndex MasterInterface = 16;
+	public const ConfigParameterIndex MasterID = 17;
+	public const ConfigParameterIndex MasterBaudRate = 18;
+	public const ConfigParameterIndex Timeout = 19;
+	public const ConfigParameterIndex BusOffCount = 20;
+	public const ConfigParameterIndex SlaveInterface = 21;
+	public const ConfigParameterIndex SlaveBaudRate = 22;
+	public const ConfigParameterIndex Frequency = 32;
+	public const ConfigParameterIndex ZeroState = 33;
+	public const ConfigParameterIndex PositiveMax = 34;
+	public const ConfigParameterIndex NegativeMax = 35;
+	public const ConfigParameterIndex ControlMethod = 48;
+	public const ConfigParameterIndex ControlPeriod = 49;
+	public const ConfigParameterIndex ProportionalGain = 50;
+	public const ConfigParameterIndex IntegralGain = 51;
+	public const ConfigParameterIndex DerivativeGain = 52;
+	public const ConfigParameterIndex ReplyMode = 53;
+	public const ConfigParameterIndex ReplyPeriod = 54;
+	public static readonly int Count;
+	
+	private static readonly ByteCodeList list;
+
+	static ConfigParameterIndexList ()
+	{
+		list = new ByteCodeList();
+		list.Add((byte)SystemClock, "システムクロック周波数");
+		list.Add((byte)ErrorMode, "エラー応答方法");
+		list.Add((byte)ErrorPeriod, "エラー応答周期");
+		list.Add((byte)MasterInterface, "通信インターフェース");
+		list.Add((byte)MasterID, "通信ID");
+		list.Add((byte)MasterBaudRate, "通信速度");
+		list.Add((byte)Timeout, "通信タイムアウト時間");
+		list.Add((byte)BusOffCount, "通信バスオフになるまでのエラー回数");
+		list.Add((byte)SlaveInterface, "スレーブ通信インターフェース");
+		list.Add((byte)SlaveBaudRate, "スレーブ通信速度");
+		list.Add((byte)Frequency, "モータ出力PWM周波数");
+		list.Add((byte)ZeroState, "デューティ比０の状態");
+		list.Add((byte)PositiveMax, "デューティ比＋側の最大値");
+		list.Add((byte)NegativeMax, "デューティ比－側の最大値");
+		list.Add((byte)ControlMethod, "制御方法");
+		list.Add((byte)ControlPeriod, "制御周期");
+		list.Add((byte)ProportionalGain, "PID比例ゲイン");
+		list.Add((byte)IntegralGain, "PID積分ゲイン");
+		list.Add((byte)DerivativeGain, "PID微分ゲイン");
+		list.Add((byte)ReplyMode, "制御モード応答方法");
+		list.Add((byte)ReplyPeriod, "制御モード応答周期");
+		Count = list.Count;
+	}
+	
+	public static ConfigParameterIndex FindCode (string text)
+	{
+		return list.FindCode(text);
+	}
+
+	public static string FindText (ConfigParameterIndex code)
+	{
+		return list.FindText(code);
+	}
+	
+	public static ConfigParameterIndex[] GetCodes ()
+	{
+		return list.GetCodes();
+	}
+	
+	public static string[] GetTexts ()
+	{
+		return list.GetTexts();
+	}
+}
+
+//////////////////////////////////////////////////////////////////////
+
+public struct ControlParameterIndexList
+{
+	public const ControlParameterIndex State = 0;
+	public const ControlParameterIndex Output = 1;
+	public const ControlParameterIndex Temperature = 2;
+	public const ControlParameterIndex Current = 3;
+	public const ControlParameterIndex Absolute = 4;
+	public const ControlParameterIndex Relative = 5;
+	public static readonly int Count;
+	
+	private static readonly ByteCodeList list;
+	
+	static ControlParameterIndexList ()
+	{
+		list = new ByteCodeList();
+		list.Add((byte)State, "制御状態");
+		list.Add((byte)Output, "出力値");
+		list.Add((byte)Temperature, "温度");
+		list.Add((byte)Current, "電流値");
+		list.Add((byte)Absolute, "エンコーダの絶対値カウント");
+		list.Add((byte)Relative, "エンコーダの相対値カウント");
+		Count = list.Count;
+	}
+	
+	public static ControlParameterIndex FindCode (string text)
+	{
+		return list.FindCode(text);
+	}
+
+	public static string FindText (ControlParameterIndex code)
+	{
+		return list.FindText(code);
+	}
+	
+	public static ControlParameterIndex[] GetCodes ()
+	{
+		return list.GetCodes();
+	}
+	
+	public static string[] GetTexts ()
+	{
+		return list.GetTexts();
+	}
+}
+
+}
