@@ -245,10 +245,8 @@ Remove(items[index]);
 }
 public void Remove(string type, string text)
 {
-// A freshly built message is a different object, so with reference equality this removal does not
-// match any stored message.
-LogMessage item = new LogMessage(type, text);
-Remove(item);
+// Removes the first stored message with the same type and text.
+Remove(items.Find(message => message.Type == type && message.Text == text));
 }
 public void Remove(LogMessage item)
 {
