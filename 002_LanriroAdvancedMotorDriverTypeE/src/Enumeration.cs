@@ -131,8 +131,8 @@ public struct CommandCodeList
 	public const CommandCode ControlGet      = 34;
 	public const CommandCode ReplyStart      = 35;
 	/// <summary>
-	/// 255 has bit 7 set, so masking with RequestMask turns it into 127. Because of this,
-	/// FindText(Error) looks up 127, which is not in the table.
+	/// 255 has bit 7 set, so masking with RequestMask would turn it into 127; FindText therefore
+	/// looks Error up as it is.
 	/// </summary>
 	public const CommandCode Error           = 255;
 	public const CommandCode ReplyMask       = 128;
@@ -181,7 +181,7 @@ public struct CommandCodeList
 	/// </summary>
 	public static string FindText (CommandCode code)
 	{
-		return list.FindText((CommandCode)(code & RequestMask));
+		return list.FindText(code == Error ? code : (CommandCode)(code & RequestMask));
 	}
 
 	/// <summary>
@@ -296,8 +296,8 @@ public struct SystemClockCodeList
 	{
 		switch (code)
 		{
-		case F64_0000MHz: return (int)640000;
-		case F58_9824MHz: return (int)589824;
+		case F64_0000MHz: return (int)64000000;
+		case F58_9824MHz: return (int)58982400;
 		default: break;
 		}
 		
