@@ -67,6 +67,51 @@ namespace Lanriro.AdvancedMotorDriver.TypeE {
 		
 	}
 
+	public class AccessException : Exception
+	{
+		private int error = 0;
+		
+		public const int Read    = -5;
+		public const int Write   = -4;
+		public const int Ports   = -3;
+		public const int NotOpen = -2;
+		public const int Open    = -1;
+		public const int None    = 0;
+		
+		public AccessException(string message) : base (message)
+		{
+		this.error = 0;
+		}
+		public AccessException(int error) : base (ToString(error))
+		{
+			this.error = error;
+		}
+		
+		public int ErrorCode {
+			get {
+				return this.error;
+			}
+		}
+
+		public static string ToString (int error)
+		{
+			string s = null;
+			
+			switch (error)
+			{
+			case Read:    s = "受信できません。"; break;
+			case Write:   s = "送信できません。"; break;
+			case Ports:   s = "空いているポートがありません。"; break;
+			case NotOpen: s = "ポートが開いていません。"; break;
+			case Open:    s = "ポートを開けません。"; break;
+			case None:    s = "エラーなし"; break;
+			default: s = "不明なエラーです。"; break;
+			}
+			
+			return s;
+		}
+	}
+
 	/// <summary>
 	/// Wraps a native frame buffer. The Index constants are frame offsets relative to the start of
 	/// the data, with start, ID and length bytes coming before the data.
