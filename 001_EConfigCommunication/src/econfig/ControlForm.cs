@@ -165,7 +165,7 @@ namespace econfig
 
 			switch( cfg.ControlMethod )
 			{
-			case (byte)ControlMethodCode.OpenLoop  :
+			case (byte)ControlMethodCodeList.OpenLoop  :
 
 				grpCtrl .Text = "モータ制御（オープンループ）";
 			    
@@ -179,7 +179,7 @@ namespace econfig
 
 				break;
 
-			case (byte)ControlMethodCode.Current   :
+			case (byte)ControlMethodCodeList.Current   :
 
 				grpCtrl .Text = "モータ制御（電流制御）";
 			
@@ -191,7 +191,7 @@ namespace econfig
 
 				break;
 
-			case (byte)ControlMethodCode.Speed     :
+			case (byte)ControlMethodCodeList.Velocity  :
 
 				grpCtrl .Text = "モータ制御（速度制御）";
 				
@@ -203,7 +203,7 @@ namespace econfig
 
 				break;
 
-			case (byte)ControlMethodCode.Position  :
+			case (byte)ControlMethodCodeList.Position  :
 
 				grpCtrl .Text = "モータ制御（位置制御）";
 				
@@ -218,7 +218,7 @@ namespace econfig
 		
 			switch( cfg.ReplyMode )
 			{
-			case (byte)ReplyModeCode.None      :
+			case (byte)ControlReplyCodeList.None     :
 
 				grpPara       .Text = "制御パラメータ（応答無し）";
 
@@ -230,7 +230,7 @@ namespace econfig
 
 				break;
 
-			case (byte)ReplyModeCode.Echo      :
+			case (byte)ControlReplyCodeList.Echo     :
 
 				grpPara       .Text = "制御パラメータ（エコー応答）";
 
@@ -242,7 +242,7 @@ namespace econfig
 
 				break;
 
-			case (byte)ReplyModeCode.Parameter :
+			case (byte)ControlReplyCodeList.GetOnly  :
 
 				grpPara       .Text = "制御パラメータ（パラメータのみ応答）";
 
@@ -254,7 +254,7 @@ namespace econfig
 
 				break;
 
-			case (byte)ReplyModeCode.Regular   :
+			case (byte)ControlReplyCodeList.Periodic :
 
 				grpPara       .Text = "制御パラメータ（定期応答）";
 
@@ -276,7 +276,7 @@ namespace econfig
 		{
 			// While periodic replies run, the parameter selection is locked so the index sent at
 			// start stays the one being reported.
-			if( start == (byte)ReplyStart.Start )
+			if( start == (byte)ReplyStartCodeList.Start )
 			{
 				chkReplyStart   .Text    = "定期応答停止";
 				// Setting Checked here keeps the toggle in step with the board's reported state
@@ -308,7 +308,7 @@ namespace econfig
 		{
 			// With no reply mode the board sends nothing back, so every readout shows "-" rather
 			// than stale numbers.
-			if( cfg.ReplyMode == (byte)ReplyModeCode.None )
+			if( cfg.ReplyMode == (byte)ControlReplyCodeList.None )
 			{
 				lblControlState		.Text = "-";
 				lblMotorOut			.Text = "-";
@@ -379,11 +379,11 @@ namespace econfig
 
 			// wrConfig must be set through InitializeWriteParameter before the first value change,
 			// or this dereference throws. The preview uses the same converters as the readout, so
-			// e.g. in Speed mode the digital value is turned into rpm with the current encoder
+			// e.g. in velocity mode the digital value is turned into rpm with the current encoder
 			// resolution and control period.
 			switch( wrConfig.ControlMethod )
 			{
-			case (byte)ControlMethodCode.OpenLoop  :
+			case (byte)ControlMethodCodeList.OpenLoop  :
 					
 				val = DataConverter.ToDutyPercent( current );
 
@@ -391,7 +391,7 @@ namespace econfig
 
 				break;
 
-			case (byte)ControlMethodCode.Current   :
+			case (byte)ControlMethodCodeList.Current   :
 					
 				val = DataConverter.ToCurrentAmpere( current );
 
@@ -399,7 +399,7 @@ namespace econfig
 
 				break;
 
-			case (byte)ControlMethodCode.Speed     :
+			case (byte)ControlMethodCodeList.Velocity  :
 
 				val = DataConverter.ToRelativeRPM( (int)numEncoder.Value , (int)wrConfig.ControlPeriod , current );
 
@@ -407,7 +407,7 @@ namespace econfig
 
 				break;
 
-			case (byte)ControlMethodCode.Position  :
+			case (byte)ControlMethodCodeList.Position  :
 
 				val = DataConverter.ToAbsoluteDegree( (int)numEncoder.Value , current );
 
@@ -471,7 +471,7 @@ namespace econfig
 
 			// Stop handlers send the request first and only then zero the local control value, so
 			// the display reflects a stop that has already been issued.
-			StopRequest( (byte)StopMethodCode.Disable );
+			StopRequest( (byte)ControlStateCodeList.MotorDisable );
 
 			def = (decimal)val;
 
@@ -493,7 +493,7 @@ namespace econfig
 
 			val = 0;
 
-			StopRequest( (byte)StopMethodCode.Free );
+			StopRequest( (byte)ControlStateCodeList.MotorFree );
 
 			def = (decimal)val;
 
@@ -513,7 +513,7 @@ namespace econfig
 
 			val = 0;
 
-			StopRequest( (byte)StopMethodCode.Brake );
+			StopRequest( (byte)ControlStateCodeList.MotorBrake );
 
 			def = (decimal)val;
 
