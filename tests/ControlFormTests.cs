@@ -8,7 +8,7 @@ using Xunit;
 
 public class ControlFormTests
 {
-    public static T Part<T>(ControlForm form, string name)
+    internal static T Part<T>(ControlForm form, string name)
     {
         return (T)typeof(ControlForm).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
     }
@@ -101,7 +101,7 @@ public class ControlFormTests
         form.Close();
     }
 
-    public static void Click(Control control)
+    internal static void Click(Control control)
     {
         typeof(Control).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(control, new object[] { EventArgs.Empty });
     }
