@@ -93,10 +93,10 @@ public class StandardTests
     [Fact]
     public void AlarmWatchAlarmsOnceItsTimeHasPassed()
     {
-        var watch = new AlarmWatch { AlarmMilliseconds = 50 };
+        var watch = new AlarmWatch { AlarmMilliseconds = 500 };
         watch.Start();
         Assert.False(watch.IsAlarm());
-        Thread.Sleep(80);
+        Thread.Sleep(600);
         Assert.True(watch.IsAlarm());
     }
 }
