@@ -35,10 +35,12 @@ namespace econfig
 			// An empty selection keeps the window's default.
 			if( hard.Control.Select != "" ) { form.SelectParameter = ControlParameterIndexList.FindCode( hard.Control.Select ); }
 
-			if( forms.Forms[ KeyName.Control ] != null )
+			FormElement	place = forms.Forms[ KeyName.Control ];
+
+			if( place != null )
 			{
-				form.Location = forms.Forms[ KeyName.Control ].Location;
-				form.Size     = forms.Forms[ KeyName.Control ].Size;
+				form.Location = place.Location;
+				form.Size     = place.Size;
 			}
 
 			form.Load += ( sender , e ) => runner.Start();
@@ -49,9 +51,11 @@ namespace econfig
 
 				if( forms.Forms[ KeyName.Control ] == null ) { forms.Forms.Add( KeyName.Control ); }
 
-				forms.Forms[ KeyName.Control ].Visible  = true;
-				forms.Forms[ KeyName.Control ].Location = form.Location;
-				forms.Forms[ KeyName.Control ].Size     = form.Size;
+				place = forms.Forms[ KeyName.Control ];
+
+				place.Visible  = true;
+				place.Location = form.Location;
+				place.Size     = form.Size;
 
 				hard.Control.PPR    = form.PPR;
 				hard.Control.Select = ControlParameterIndexList.FindText( form.SelectParameter );
