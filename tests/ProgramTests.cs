@@ -6,6 +6,7 @@ using System.IO;
 using System.Threading;
 using System.Windows.Forms;
 using econfig;
+using Lanriro.AdvancedMotorDriver.TypeE;
 using Xunit;
 
 public class ProgramTests : IDisposable
@@ -37,13 +38,32 @@ public class ProgramTests : IDisposable
         return ConfigurationManager.OpenMappedExeConfiguration(new ExeConfigurationFileMap { ExeConfigFilename = configPath }, ConfigurationUserLevel.None);
     }
 
-    void Start(bool line = true, bool withBoard = true)
+    void Start(bool line = true, bool withBoard = true, byte? replyMode = null)
     {
         if (line) pty = new PtyPair("COM91", "BRD91");
         if (withBoard) board = Process.Start(new ProcessStartInfo("mono", "board.exe BRD91") { UseShellExecute = false });
+        if (replyMode.HasValue) SetReplyMode(replyMode.Value);
         form = Program.CreateForm(Config());
         form.Show();
         if (withBoard) Pump(() => form.IsActive);
+    }
+
+    // Sets the board's reply method over econfig's end of the line before econfig opens it.
+    static void SetReplyMode(byte mode)
+    {
+        var tool = new AccessControl { PortName = "COM91" };
+        var watch = new Stopwatch();
+        tool.Open();
+        tool.WriteFormat.Data.Command = CommandCodeList.ConfigSet;
+        tool.WriteFormat.Data.Index = ConfigParameterIndexList.ReplyMode;
+        tool.WriteFormat.Data.Config.ReplyMode = mode;
+        PtyPair.WaitFor(() =>
+        {
+            if (!watch.IsRunning || watch.ElapsedMilliseconds > 500) { tool.Write(); watch.Restart(); }
+            tool.Read();
+            return tool.ReadFormat.State == FormatState.Complete;
+        }, "board", 15000);
+        tool.Close();
     }
 
     static void Pump(Func<bool> done)
@@ -93,6 +113,25 @@ public class ProgramTests : IDisposable
             Part<Button>(stop).PerformClick();
             GetAll("lblControlState", Part<Button>(stop).Text);
         }
+    }
+
+    [Fact]
+    public void WithoutControlRepliesApplyAndStopPassOnceWritten()
+    {
+        Start(replyMode: ControlReplyCodeList.None);
+        Assert.Equal("制御パラメータ（応答無し）", Part<GroupBox>("grpPara").Text);
+        foreach (var stop in new[] { "btnMotorBrake", "btnMotorFree", "btnMotorDisable" }) Part<Button>(stop).PerformClick();
+        form.ControlRequest(300);
+        Pump(() => output.ToString().Contains("制御値を適用しました。"));
+        Assert.Equal(3, output.ToString().Split(new[] { "[ControlStop] モータを停止しました。" }, StringSplitOptions.None).Length - 1);
+        Assert.DoesNotContain("再送", output.ToString());
+        form.Close();
+        SetReplyMode(ControlReplyCodeList.GetOnly);
+        form = Program.CreateForm(Config());
+        form.Show();
+        Pump(() => form.IsActive);
+        GetAll("lblMotorOut", "30.0");
+        Assert.Equal("モータ制御", Text("lblControlState"));
     }
 
     [Fact]

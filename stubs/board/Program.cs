@@ -129,8 +129,21 @@ namespace Board
 				w.Command = CommandCodeList.Error;
 				w.Error = error;
 			}
+			if( !Replies( r.Command ) ) { return; }
 			port.WriteFormat.ID = port.ReadFormat.ID;
 			port.Write();
+		}
+
+		// The control mode reply method: 応答無し answers no control command, 取得応答 only ControlGet.
+		static bool Replies( byte command )
+		{
+			switch( command )
+			{
+			case CommandCodeList.MotorControl:
+			case CommandCodeList.MotorStop:  return state.Config.ReplyMode == ControlReplyCodeList.Echo || state.Config.ReplyMode == ControlReplyCodeList.Periodic;
+			case CommandCodeList.ControlGet: return state.Config.ReplyMode != ControlReplyCodeList.None;
+			}
+			return true;
 		}
 
 		// The index lists name their codes as the parameter classes name their properties.

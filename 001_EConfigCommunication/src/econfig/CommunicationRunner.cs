@@ -193,6 +193,9 @@ namespace econfig
 
 			port.Write();
 
+			// 制御モード応答方法で応答の無いコマンドは書けば済む
+			if( IsUnanswered( item.Command ) ) { comm.State = CommunicationState.Verify; return; }
+
 			comm.LatencyTimer.Reset();
 			comm.LatencyTimer.Start();
 
@@ -294,6 +297,21 @@ namespace econfig
 			{
 				form.Update( replyStart == ReplyStartCodeList.Start ? ReplyStartCodeList.Stop : ReplyStartCodeList.Start );
 			}
+		}
+
+		/// <summary>設定の取得で読んだ制御モード応答方法で，ボードが応答しないコマンドか</summary>
+		private bool IsUnanswered( byte command )
+		{
+		byte	mode = port.ReadFormat.Data.Config.ReplyMode;
+
+			switch( command )
+			{
+			case CommandCodeList.MotorControl :
+			case CommandCodeList.MotorStop    : return( mode == ControlReplyCodeList.None || mode == ControlReplyCodeList.GetOnly );
+			case CommandCodeList.ControlGet   : return( mode == ControlReplyCodeList.None );
+			}
+
+			return( false );
 		}
 
 		/// <summary>1フレーム読む．制御パラメータの応答は読み値の表示に反映する．</summary>
