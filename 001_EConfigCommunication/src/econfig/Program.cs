@@ -49,9 +49,12 @@ namespace econfig
 			{
 				runner.Close();
 
-				if( forms.Forms[ KeyName.Control ] == null ) { forms.Forms.Add( KeyName.Control ); }
+				if( place == null )
+				{
+					forms.Forms.Add( KeyName.Control );
 
-				place = forms.Forms[ KeyName.Control ];
+					place = forms.Forms[ KeyName.Control ];
+				}
 
 				place.Visible  = true;
 				place.Location = form.Location;
