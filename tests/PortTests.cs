@@ -106,5 +106,7 @@ public class PortTests : IDisposable
         Assert.Equal("ポートが開いていません。", Assert.Throws<AccessException>(() => a.Write()).Message);
         var missing = new AccessControl { PortName = "NOPORT" };
         Assert.Equal("ポートを開けません。", Assert.Throws<AccessException>(() => missing.Open()).Message);
+        missing.Dispose();
+        missing.Dispose();
     }
 }

@@ -17,7 +17,7 @@ public partial class AccessControl : IDisposable {
 	AccessFormat rdfmt;
 	AccessStatus status;
 
-	private int pindex;
+	private int pindex=-1;
 	private int brate;
 	private String pname;
 
@@ -38,15 +38,18 @@ public partial class AccessControl : IDisposable {
 		}
 		rdbuf = (EACS_PARA_FORMAT*)Module1.malloc(128);
 		if (rdbuf == null) {
-			// Each failure path frees whatever was already allocated, because the finalizer of a
-			// half-built object would call free on null pointers as well.
+			// Each failure path frees whatever was already allocated and clears the pointer, because
+			// the finalizer of a half-built object frees all three pointers again.
 			Module1.free((void*)wrbuf);
+			wrbuf = null;
 			throw new AccessException("メモリの確保ができません。");
 		}
 		stbuf = (EACS_PARA_STATUS*)Module1.malloc(16);
 		if (stbuf == null) {
 			Module1.free((void*)wrbuf);
 			Module1.free((void*)rdbuf);
+			wrbuf = null;
+			rdbuf = null;
 			throw new AccessException("メモリの確保ができません。");
 		}
 
@@ -65,17 +68,21 @@ public partial class AccessControl : IDisposable {
 
 	/// <summary>Free用ヘルパ関数</summary>
 	unsafe private void m_Free() {
+		// A port left open is closed first. Each pointer is cleared once freed, so a second Dispose
+		// frees nothing again.
+		Module1.EacsClose(pindex);
 		Module1.free((void*)wrbuf);
 		Module1.free((void*)rdbuf);
 		Module1.free((void*)stbuf);
+		wrbuf = null;
+		rdbuf = null;
+		stbuf = null;
 	}
 
 	/// <summary>デストラクタ</summary>
 	unsafe ~AccessControl()
 	{
-		Module1.free((void*)wrbuf);
-		Module1.free((void*)rdbuf);
-		Module1.free((void*)stbuf);
+		m_Free();
 	}
 //--------------------------------------------------
 // プロパティ・メソッド
@@ -222,6 +229,8 @@ public partial class AccessControl : IDisposable {
 			// Any non-zero native result becomes an exception that carries the code.
 			throw new AccessException(val);
 		}
+		// The slot may be handed to another instance's port, which this one must not reach.
+		pindex=-1;
 	}
 
 	/// <summary>送信データの設定</summary>
