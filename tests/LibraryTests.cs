@@ -96,6 +96,17 @@ public class LibraryTests
         format.ID = 9;
         Assert.Equal(9, format.ID);
         FillAndCheck(new DataFormat());
+        // A view kept from a dropped DataFormat keeps its block alive (made on a thread that ends, so
+        // no stack slot holds the DataFormat).
+        System.WeakReference owner = null;
+        ConfigParameter kept = null;
+        var maker = new System.Threading.Thread(() => { var data = new DataFormat(); owner = new System.WeakReference(data); kept = data.Config; });
+        maker.Start();
+        maker.Join();
+        System.GC.Collect();
+        System.GC.WaitForPendingFinalizers();
+        Assert.True(owner.IsAlive);
+        System.GC.KeepAlive(kept);
         var config = new ConfigParameter { ControlMethod = ControlMethodCodeList.Position, ControlPeriod = 10 };
         Assert.Equal(ControlMethodCodeList.Position, config.ControlMethod);
         Assert.Equal(10, config.ControlPeriod);

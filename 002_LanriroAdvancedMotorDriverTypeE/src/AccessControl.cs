@@ -7,7 +7,7 @@ namespace Lanriro.AdvancedMotorDriver.TypeE {
 public partial class AccessControl : IDisposable {
 	/// <summary>
 	/// The three buffers are allocated here and freed by m_Free and the finalizer; the AccessFormat
-	/// and AccessStatus wrappers only borrow them.
+	/// and AccessStatus wrappers only borrow them, and hold this object while they do.
 	/// </summary>
 	unsafe private EACS_PARA_FORMAT* wrbuf;
 	unsafe private EACS_PARA_FORMAT* rdbuf;
@@ -56,6 +56,7 @@ public partial class AccessControl : IDisposable {
 		wrfmt=new AccessFormat(wrbuf);
 		rdfmt=new AccessFormat(rdbuf);
 		status=new AccessStatus(stbuf);
+		wrfmt.owner = rdfmt.owner = status.owner = this;
 
 		// -1 means no port has been opened yet; the native calls receive this index as it is.
 		pindex=-1;

@@ -13,6 +13,8 @@ public class AccessFormat : IDisposable {
 	private CommunicationFormat cfmt;
 	private DataFormat dfmt;
 	private Boolean is_malloc;
+	/// <summary>The block's owner when it is borrowed, kept alive as long as this view is.</summary>
+	internal Object owner;
 
 	unsafe public AccessFormat() {
 		// フォーマット確保
@@ -29,6 +31,7 @@ public class AccessFormat : IDisposable {
 		// フォーマットデータ
 		cfmt=new CommunicationFormat((EFMT_PARA_COMM_FORMAT*)afmt);
 		dfmt=new DataFormat((EFMT_PARA_DATA_FORMAT*)((Byte*)afmt + 20));
+		dfmt.owner = this;
 
 		// Set only after both views exist, so a failure while building them leaves the block
 		// unowned and never freed.
@@ -41,6 +44,7 @@ public class AccessFormat : IDisposable {
 
 		cfmt=new CommunicationFormat((EFMT_PARA_COMM_FORMAT*)afmt);
 		dfmt=new DataFormat((EFMT_PARA_DATA_FORMAT*)((Byte*)afmt + 20));
+		dfmt.owner = this;
 		// AccessControl owns these buffers and frees them itself; this instance must never free
 		// them.
 		is_malloc = false;

@@ -7,6 +7,8 @@ namespace Lanriro.AdvancedMotorDriver.TypeE {
 public class AccessStatus : IDisposable {
 	unsafe private EACS_PARA_STATUS* status;
 	private Boolean is_malloc;
+	/// <summary>The block's owner when it is borrowed, kept alive as long as this view is.</summary>
+	internal Object owner;
 
 	/// <summary>通信状態構造体の初期化(独立確保)</summary>
 	unsafe public AccessStatus() {

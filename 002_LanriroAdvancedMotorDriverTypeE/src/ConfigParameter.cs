@@ -12,6 +12,8 @@ public class ConfigParameter : IDisposable {
 	/// </summary>
 	unsafe private EFMT_PARA_CONFIG_PARAM* cfg;
 	private Boolean is_malloc;
+	/// <summary>The block's owner when it is borrowed, kept alive as long as this view is.</summary>
+	internal Object owner;
 
 
 	//--------------------------------------------------

@@ -11,6 +11,8 @@ public class ControlParameter : IDisposable {
 	/// </summary>
 	unsafe private EFMT_PARA_CONTROL_PARAM* ctrl;
 	private Boolean is_malloc;
+	/// <summary>The block's owner when it is borrowed, kept alive as long as this view is.</summary>
+	internal Object owner;
 
 
 	//--------------------------------------------------
@@ -21,8 +23,8 @@ public class ControlParameter : IDisposable {
 	///指定したポインタで初期化します。
 	///</summary>
 	unsafe public ControlParameter(EFMT_PARA_CONTROL_PARAM* para) {
-		// Used by DataFormat to give a view onto offset 92 of its own block, so this object must
-		// not outlive that block.
+		// Used by DataFormat to give a view onto offset 92 of its own block; DataFormat sets owner
+		// so that the block lives as long as this object.
 		this.ctrl = para;
 		is_malloc = false;
 	}

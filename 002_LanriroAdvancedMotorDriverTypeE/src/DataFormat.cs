@@ -11,10 +11,12 @@ public class DataFormat : IDisposable {
 	private ConfigParameter cfg;
 	private ControlParameter ctrl;
 	private Boolean is_malloc;
+	/// <summary>The block's owner when it is borrowed, kept alive as long as this view is.</summary>
+	internal Object owner;
 
 	/// <summary>
-	/// The sub-objects only take pointers into this block; they never free memory, so the owner of
-	/// the block must stay alive while they are used.
+	/// The sub-objects only take pointers into this block; they never free memory, and each holds
+	/// this object so that the block stays alive while they are used.
 	/// </summary>
 	unsafe public DataFormat(EFMT_PARA_DATA_FORMAT* para) {
 		this.dfmt = para;
@@ -29,6 +31,7 @@ public class DataFormat : IDisposable {
 		pdt=new ProductInfomation((EFMT_PARA_PRODUCT_INFO*)((Byte*)dfmt + 24));
 		cfg=new ConfigParameter((EFMT_PARA_CONFIG_PARAM*)((Byte*)dfmt + 40));
 		ctrl=new ControlParameter((EFMT_PARA_CONTROL_PARAM*)((Byte*)dfmt + 92));
+		test.owner = pdt.owner = cfg.owner = ctrl.owner = this;
 
 	}
 
@@ -54,6 +57,7 @@ public class DataFormat : IDisposable {
 		pdt=new ProductInfomation((EFMT_PARA_PRODUCT_INFO*)((Byte*)dfmt + 24));
 		cfg=new ConfigParameter((EFMT_PARA_CONFIG_PARAM*)((Byte*)dfmt + 40));
 		ctrl=new ControlParameter((EFMT_PARA_CONTROL_PARAM*)((Byte*)dfmt + 92));
+		test.owner = pdt.owner = cfg.owner = ctrl.owner = this;
 	}
 
 	// 開放ヘルパ

@@ -312,6 +312,8 @@ namespace Lanriro.AdvancedMotorDriver.TypeE {
 	{
 		private unsafe EFMT_PARA_TEST_ITEM* test = null;
 		private bool is_malloc = false;
+		/// <summary>The block's owner when it is borrowed, kept alive as long as this view is.</summary>
+		internal object owner = null;
 		
 		[CLSCompliantAttribute(false)]
 		public unsafe TestItem(EFMT_PARA_TEST_ITEM* para)
@@ -456,6 +458,8 @@ namespace Lanriro.AdvancedMotorDriver.TypeE {
 
 		private unsafe EFMT_PARA_PRODUCT_INFO* pdt = null;
 		private bool is_malloc = false;
+		/// <summary>The block's owner when it is borrowed, kept alive as long as this view is.</summary>
+		internal object owner = null;
 		
 		[CLSCompliantAttribute(false)]
 		public unsafe ProductInfomation(EFMT_PARA_PRODUCT_INFO* para)
