@@ -188,6 +188,9 @@ public class ProgramTests : IDisposable
         Assert.Equal(new Point(33, 44), form.Location);
         Assert.Equal(1000, form.PPR);
         Assert.Equal(4, form.SelectParameter);
+        var forms = (EConfigConfiguration.FormSection)Config().GetSection(EConfigConfiguration.KeyName.Form);
+        forms.Forms.Remove(EConfigConfiguration.KeyName.Control);
+        Assert.Null(forms.Forms[EConfigConfiguration.KeyName.Control]);
     }
 
     [Fact]

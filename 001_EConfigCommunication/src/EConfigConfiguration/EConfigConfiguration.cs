@@ -364,7 +364,7 @@ namespace EConfigConfiguration
         }
         public void Remove(FormElement item)
         {
-            BaseRemove(item);
+            BaseRemove(GetElementKey(item));
         }
         public void RemoveAt(int index)
         {
