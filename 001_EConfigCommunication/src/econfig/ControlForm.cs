@@ -373,8 +373,8 @@ namespace econfig
 
 			// Bold marks a value that differs from the last one sent (valCurrentControl); regular
 			// means the box matches what the board was last told.
-			if( valCurrentControl == def ) { numCtrlDigital .Font = new Font( numCtrlDigital .Font , FontStyle.Regular ); }
-			else                           { numCtrlDigital .Font = new Font( numCtrlDigital .Font , FontStyle.Bold ); }
+			if( valCurrentControl == def ) { SetDigitalFont( FontStyle.Regular ); }
+			else                           { SetDigitalFont( FontStyle.Bold ); }
 
 
 			// wrConfig must be set through InitializeWriteParameter before the first value change,
@@ -419,6 +419,21 @@ namespace econfig
 
 		}
 		
+		/// <summary>
+		/// デジタル値の文字の太さを変える．同じ太さなら作らず，前にここで作ったフォントは解放する．
+		/// </summary>
+		private void SetDigitalFont( FontStyle style )
+		{
+		Font	font = numCtrlDigital .Font;
+
+			if( font.Style == style ) { return; }
+
+			numCtrlDigital .Font = new Font( font , style );
+
+			// The first font is the window's own, which stays in use.
+			if( font != Font ) { font.Dispose(); }
+		}
+
 		private void numCtrlDigital_KeyPress( object sender, KeyPressEventArgs e )
 		{
 		decimal	val;
@@ -438,7 +453,7 @@ namespace econfig
 
 			valCurrentControl = val;
 			
-			numCtrlDigital .Font = new Font( numCtrlDigital .Font , FontStyle.Regular );
+			SetDigitalFont( FontStyle.Regular );
 
 		}
 
@@ -454,7 +469,7 @@ namespace econfig
 
 			valCurrentControl = val;
 			
-			numCtrlDigital .Font = new Font( numCtrlDigital .Font , FontStyle.Regular );
+			SetDigitalFont( FontStyle.Regular );
 		}
 
 		private void numCtrlDigital_Validated( object sender, EventArgs e )
@@ -479,7 +494,7 @@ namespace econfig
 			// baseline are then forced back so zero counts as already sent after a stop.
 			numCtrlDigital .Value = def;
 
-			numCtrlDigital .Font = new Font( numCtrlDigital .Font , FontStyle.Regular );
+			SetDigitalFont( FontStyle.Regular );
 
 			def = (decimal)val;
 
@@ -499,7 +514,7 @@ namespace econfig
 
 			numCtrlDigital .Value = def;
 
-			numCtrlDigital .Font = new Font( numCtrlDigital .Font , FontStyle.Regular );
+			SetDigitalFont( FontStyle.Regular );
 
 			def = (decimal)val;
 
@@ -518,7 +533,7 @@ namespace econfig
 			def = (decimal)val;
 
 			numCtrlDigital .Value = def;
-			numCtrlDigital .Font = new Font( numCtrlDigital .Font , FontStyle.Regular );
+			SetDigitalFont( FontStyle.Regular );
 
 			def = (decimal)val;
 
