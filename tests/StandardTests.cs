@@ -47,6 +47,10 @@ public class StandardTests
         log.IsRotate = false;
         log.Logging("情\u3000報", "e");
         Assert.Equal(new[] { "c", "d" }, log.GetLines("'message'"));
+        log.Clear();
+        log.Logging("未登録", "f");
+        Assert.Equal(1, log.Count);
+        Assert.Equal(new[] { "f" }, log.GetLines("'message'"));
         Assert.Throws<ArgumentOutOfRangeException>(() => log.GetLines(-1, 1));
         Assert.Throws<InvalidOperationException>(() => new Logger().Logging("情\u3000報", "x"));
     }

@@ -130,6 +130,12 @@ public void Remove(LogType item)
 {
 items.Remove(item.Text);
 }
+[return: MarshalAs(UnmanagedType.U1)]
+public bool Contains(string text)
+{
+var result = items.ContainsKey(text);
+return result;
+}
 }
 }
 namespace Lanriro.Libraries.Standard
@@ -387,9 +393,9 @@ var count = 0;
 index = mess.Count - 1;
 while (index >= 0)
 {
-// Throws KeyNotFoundException when a stored message's type is no longer registered in typs, so
-// removing a type while its messages remain breaks Count.
-if (typs[mess[index].Type].Visible)
+// A message whose type is not registered in typs (never added, or removed since) counts as visible,
+// as a type added without a visibility is.
+if (!typs.Contains(mess[index].Type) || typs[mess[index].Type].Visible)
  count = count + 1;
 // Counting runs from the newest message backwards and stops at capa, so Count never exceeds
 // Capacity even when more visible messages are stored.
@@ -643,11 +649,13 @@ empty = true;
 public void Increment()
 {
 val = val + 1;
-// With Maximum at 0 or below, one increment pins the value to Maximum and sets full.
+// With Maximum at 0 or below, one increment pins the value to Maximum and sets full; empty then
+// follows the pinned value.
 if (val >= max)
 {
 val = max;
 full = true;
+empty = val <= 0;
 }
 else
  empty = false;
@@ -659,6 +667,7 @@ if (val <= 0)
 {
 val = 0;
 empty = true;
+full = val >= max;
 }
 else
  full = false;
