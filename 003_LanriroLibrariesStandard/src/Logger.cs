@@ -7,9 +7,8 @@ public partial class Logger
 public string GetLine(string format, LogMessage item)
 {
 string line = null;
-// A message whose type is registered as not visible gives no line, so GetShowLines drops it; an
-// unregistered type is shown.
-if (typs.Contains(item.Type) && !typs[item.Type].Visible)
+// A message whose type is not visible gives no line, so GetShowLines drops it.
+if (!typs.IsVisible(item.Type))
  return line;
 DateTime date = (DateTime)item.CreateDateTime;
 line = "";

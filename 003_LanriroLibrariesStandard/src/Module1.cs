@@ -130,10 +130,13 @@ public void Remove(LogType item)
 {
 items.Remove(item.Text);
 }
+// A type that is not registered (never added, or removed since) is visible, as a type added without
+// a visibility is.
 [return: MarshalAs(UnmanagedType.U1)]
-public bool Contains(string text)
+public bool IsVisible(string text)
 {
-var result = items.ContainsKey(text);
+LogType item;
+var result = !items.TryGetValue(text, out item) || item.Visible;
 return result;
 }
 }
@@ -393,9 +396,7 @@ var count = 0;
 index = mess.Count - 1;
 while (index >= 0)
 {
-// A message whose type is not registered in typs (never added, or removed since) counts as visible,
-// as a type added without a visibility is.
-if (!typs.Contains(mess[index].Type) || typs[mess[index].Type].Visible)
+if (typs.IsVisible(mess[index].Type))
  count = count + 1;
 // Counting runs from the newest message backwards and stops at capa, so Count never exceeds
 // Capacity even when more visible messages are stored.
