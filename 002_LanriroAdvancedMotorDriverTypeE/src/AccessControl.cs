@@ -38,18 +38,14 @@ public partial class AccessControl : IDisposable {
 		}
 		rdbuf = (EACS_PARA_FORMAT*)Module1.malloc(128);
 		if (rdbuf == null) {
-			// Each failure path frees whatever was already allocated and clears the pointer, because
-			// the finalizer of a half-built object frees all three pointers again.
-			Module1.free((void*)wrbuf);
-			wrbuf = null;
+			// Each failure path frees whatever was already allocated through m_Free, which clears the
+			// pointers, because the finalizer of a half-built object runs m_Free again.
+			m_Free();
 			throw new AccessException("メモリの確保ができません。");
 		}
 		stbuf = (EACS_PARA_STATUS*)Module1.malloc(16);
 		if (stbuf == null) {
-			Module1.free((void*)wrbuf);
-			Module1.free((void*)rdbuf);
-			wrbuf = null;
-			rdbuf = null;
+			m_Free();
 			throw new AccessException("メモリの確保ができません。");
 		}
 
