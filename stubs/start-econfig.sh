@@ -6,9 +6,9 @@ set -eu
 cd "$(dirname "$0")/.."
 root=$PWD
 gcc -shared -fPIC -o stubs/ptyioctl.so stubs/ptyioctl.c -ldl
-dotnet build -nologo -v q 001_EConfigCommunication/econfig.csproj >/dev/null
+dotnet build -nologo -v q econfig/econfig.csproj >/dev/null
 dotnet build -nologo -v q stubs/board/board.csproj >/dev/null
-cd 001_EConfigCommunication/bin/Debug/net48
+cd econfig/bin/Debug/net48
 rm -f COM1 BRD1
 socat pty,link=COM1,raw,echo=0 pty,link=BRD1,raw,echo=0 &
 socat=$!
