@@ -13,7 +13,7 @@ public partial class AccessControl {
 		SByte* cname = stackalloc SByte[MaximumNameSize + 1];
 		StringToCharPointer(name, cname);
 
-		Int32 val = Module1.EacsOpen(cname, rate);
+		Int32 val = NativeMethods.EacsOpen(cname, rate);
 		if (val < 0) {
 			throw new AccessException(val);
 		}
@@ -26,7 +26,7 @@ public partial class AccessControl {
 	unsafe public void Write(Byte[] bytes, int offset, int count) {
 		Int32 val;
 		fixed (Byte* p = bytes) {
-			val = Module1.EacsWriteData(pindex, p + offset, count);
+			val = NativeMethods.EacsWriteData(pindex, p + offset, count);
 		}
 		if (val!=0) {
 			throw new AccessException(val);
@@ -37,7 +37,7 @@ public partial class AccessControl {
 	unsafe public void Read(Byte[] bytes, int offset, int count) {
 		Int32 val;
 		fixed (Byte* p = bytes) {
-			val = Module1.EacsReadData(pindex, p + offset, count);
+			val = NativeMethods.EacsReadData(pindex, p + offset, count);
 		}
 		if (val!=0) {
 			throw new AccessException(val);

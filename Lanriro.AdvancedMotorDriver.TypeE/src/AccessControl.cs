@@ -32,18 +32,18 @@ public partial class AccessControl : IDisposable {
 
 	/// <summary>管理構造体の初期化</summary>
 	unsafe public AccessControl() {
-		wrbuf = (EACS_PARA_FORMAT*)Module1.malloc(128);
+		wrbuf = (EACS_PARA_FORMAT*)NativeMethods.malloc(128);
 		if (wrbuf == null) {
 			throw new AccessException("メモリの確保ができません。");
 		}
-		rdbuf = (EACS_PARA_FORMAT*)Module1.malloc(128);
+		rdbuf = (EACS_PARA_FORMAT*)NativeMethods.malloc(128);
 		if (rdbuf == null) {
 			// Each failure path frees whatever was already allocated through m_Free, which clears the
 			// pointers, because the finalizer of a half-built object runs m_Free again.
 			m_Free();
 			throw new AccessException("メモリの確保ができません。");
 		}
-		stbuf = (EACS_PARA_STATUS*)Module1.malloc(16);
+		stbuf = (EACS_PARA_STATUS*)NativeMethods.malloc(16);
 		if (stbuf == null) {
 			m_Free();
 			throw new AccessException("メモリの確保ができません。");
@@ -60,17 +60,17 @@ public partial class AccessControl : IDisposable {
 		pname="";
 
 		// Native port setup runs only after every buffer and wrapper exists.
-		Module1.EacsInitPort();
+		NativeMethods.EacsInitPort();
 	}
 
 	/// <summary>Free用ヘルパ関数</summary>
 	unsafe private void m_Free() {
 		// A port left open is closed first. Each pointer is cleared once freed, so a second Dispose
 		// frees nothing again.
-		Module1.EacsClose(pindex);
-		Module1.free((void*)wrbuf);
-		Module1.free((void*)rdbuf);
-		Module1.free((void*)stbuf);
+		NativeMethods.EacsClose(pindex);
+		NativeMethods.free(wrbuf);
+		NativeMethods.free(rdbuf);
+		NativeMethods.free(stbuf);
 		wrbuf = null;
 		rdbuf = null;
 		stbuf = null;
@@ -138,7 +138,7 @@ public partial class AccessControl : IDisposable {
 	unsafe public Boolean IsOpen {
 		[return: MarshalAs(UnmanagedType.U1)]
 		get {
-			return Module1.EacsIsOpen(pindex);
+			return NativeMethods.EacsIsOpen(pindex);
 		}
 	}
 
@@ -221,7 +221,7 @@ public partial class AccessControl : IDisposable {
 
 	/// <summary>ポートを閉じる</summary>
 	unsafe public void Close() {
-		Int32 val = Module1.EacsClose(pindex);
+		Int32 val = NativeMethods.EacsClose(pindex);
 		if (val!=0) {
 			// Any non-zero native result becomes an exception that carries the code.
 			throw new AccessException(val);
@@ -238,7 +238,7 @@ public partial class AccessControl : IDisposable {
 	/// <summary>データ送信</summary>
 	unsafe public void Write() {
 		// Sends the whole wrbuf frame as currently filled through WriteFormat.
-		Int32 val = Module1.EacsWrite(pindex,wrbuf);
+		Int32 val = NativeMethods.EacsWrite(pindex,wrbuf);
 		if (val!=0) {
 			throw new AccessException(val);
 		}
@@ -252,7 +252,7 @@ public partial class AccessControl : IDisposable {
 	/// <summary>データ受信</summary>
 	unsafe public void Read() {
 		// Overwrites rdbuf, so ReadFormat, IsReply and IsError reflect the latest frame only.
-		Int32 val = Module1.EacsRead(pindex,rdbuf);
+		Int32 val = NativeMethods.EacsRead(pindex,rdbuf);
 		if (val!=0) {
 			throw new AccessException(val);
 		}
@@ -261,7 +261,7 @@ public partial class AccessControl : IDisposable {
 
 	/// <summary>送信バッファのクリア</summary>
 	unsafe public void PurgeTx() {
-		Int32 val = Module1.EacsPurgeTx(pindex);
+		Int32 val = NativeMethods.EacsPurgeTx(pindex);
 		if (val!=0) {
 			throw new AccessException(val);
 		}
@@ -269,7 +269,7 @@ public partial class AccessControl : IDisposable {
 
 	/// <summary>受信バッファのクリア</summary>
 	unsafe public void PurgeRx() {
-		Int32 val = Module1.EacsPurgeRx(pindex);
+		Int32 val = NativeMethods.EacsPurgeRx(pindex);
 		if (val!=0) {
 			throw new AccessException(val);
 		}
@@ -278,7 +278,7 @@ public partial class AccessControl : IDisposable {
 	/// <summary>ポートステータスを取得する</summary>
 	unsafe public void GetStatus() {
 		// Fills stbuf, which the Status properties read, so call this before reading them.
-		Int32 val = Module1.EacsGetStatus(pindex,stbuf);
+		Int32 val = NativeMethods.EacsGetStatus(pindex,stbuf);
 		if (val!=0) {
 			throw new AccessException(val);
 		}

@@ -18,7 +18,7 @@ public class AccessFormat : IDisposable {
 
 	unsafe public AccessFormat() {
 		// フォーマット確保
-		afmt = (EACS_PARA_FORMAT*)Module1.malloc(128);
+		afmt = (EACS_PARA_FORMAT*)NativeMethods.malloc(128);
 		if (afmt == null) {
 			is_malloc = false;
 			throw new AccessException("メモリの確保ができません。");
@@ -26,7 +26,7 @@ public class AccessFormat : IDisposable {
 
 		// Init happens before the views are built, and the DataFormat constructor then initialises
 		// its own part again.
-		Module1.EacsInitFormat(afmt);
+		NativeMethods.EacsInitFormat(afmt);
 
 		// フォーマットデータ
 		cfmt=new CommunicationFormat((EFMT_PARA_COMM_FORMAT*)afmt);
@@ -40,7 +40,7 @@ public class AccessFormat : IDisposable {
 
 	unsafe public AccessFormat(EACS_PARA_FORMAT* para) {
 		this.afmt = para;
-		Module1.EacsInitFormat(afmt);
+		NativeMethods.EacsInitFormat(afmt);
 
 		cfmt=new CommunicationFormat((EFMT_PARA_COMM_FORMAT*)afmt);
 		dfmt=new DataFormat((EFMT_PARA_DATA_FORMAT*)((Byte*)afmt + 20));
@@ -53,7 +53,7 @@ public class AccessFormat : IDisposable {
 	/// <summary>Free用ヘルパ関数</summary>
 	unsafe private void m_Free() {
 		if (is_malloc != false) {
-			Module1.free((void*)afmt);
+			NativeMethods.free(afmt);
 			is_malloc = false;
 		}
 	}

@@ -14,7 +14,7 @@ public class AccessStatus : IDisposable {
 	unsafe public AccessStatus() {
 		// 16 bytes: six flag bytes at 0 to 5, padding at 6 and 7, and two Int32 counters at 8 and
 		// 12.
-		status=(EACS_PARA_STATUS*)Module1.malloc(16);
+		status=(EACS_PARA_STATUS*)NativeMethods.malloc(16);
 
 		if (status == null) {
 			is_malloc = false;
@@ -55,7 +55,7 @@ public class AccessStatus : IDisposable {
 	/// <summary>Free用ヘルパ関数</summary>
 	unsafe private void m_Free() {
 		if (is_malloc != false) {
-			Module1.free((void*)status);
+			NativeMethods.free(status);
 			is_malloc = false;
 		}
 	}

@@ -36,7 +36,7 @@ public class ConfigParameter : IDisposable {
 	unsafe public ConfigParameter() {
 		// The 52 bytes cover the highest field used here, ReplyPeriod, at offset 48 plus 2 bytes,
 		// with padding to a 4-byte boundary.
-		cfg = (EFMT_PARA_CONFIG_PARAM*)Module1.malloc(52);
+		cfg = (EFMT_PARA_CONFIG_PARAM*)NativeMethods.malloc(52);
 		if (cfg == null) {
 			is_malloc = false;
 			// The throw happens before is_malloc becomes true, so the finalizer has nothing to
@@ -53,7 +53,7 @@ public class ConfigParameter : IDisposable {
 		// Clearing is_malloc after the free lets Dispose and the finalizer both run without
 		// freeing the block twice.
 		if (is_malloc != false) {
-			Module1.free( (void*)cfg );
+			NativeMethods.free(cfg);
 			is_malloc = false;
 		}
 	}

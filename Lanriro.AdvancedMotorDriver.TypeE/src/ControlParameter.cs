@@ -34,7 +34,7 @@ public class ControlParameter : IDisposable {
 	///</summary>
 	unsafe public ControlParameter() {
 		// メモリを確保
-		ctrl = (EFMT_PARA_CONTROL_PARAM*)Module1.malloc(16);
+		ctrl = (EFMT_PARA_CONTROL_PARAM*)NativeMethods.malloc(16);
 		if (ctrl == null) {
 			is_malloc = false;
 			throw new FormatException("メモリの確保ができません。");
@@ -46,7 +46,7 @@ public class ControlParameter : IDisposable {
 	// 開放ヘルパ
 	unsafe private void m_Free() {
 		if (is_malloc != false) {
-			Module1.free( (void*)ctrl );
+			NativeMethods.free(ctrl);
 			// Reset so that a later Dispose or finalizer does not free the block again.
 			is_malloc = false;
 		}

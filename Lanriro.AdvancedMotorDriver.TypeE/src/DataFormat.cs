@@ -23,7 +23,7 @@ public class DataFormat : IDisposable {
 		is_malloc = false;
 		// Native initialisation runs before any view is created, so the views never see
 		// uninitialised fields.
-		Module1.EfmtInitDataFormat(dfmt);
+		NativeMethods.EfmtInitDataFormat(dfmt);
 
 		// Sub-structure offsets inside the 108-byte block: test at 12, product at 24, config at 40
 		// (52 bytes, ending at 92), control at 92 (16 bytes, ending at 108).
@@ -40,7 +40,7 @@ public class DataFormat : IDisposable {
 	/// </summary>
 	unsafe public DataFormat() {
 		// 108 = 92 + 16, the end of the control sub-structure.
-		dfmt = (EFMT_PARA_DATA_FORMAT*)Module1.malloc(108);
+		dfmt = (EFMT_PARA_DATA_FORMAT*)NativeMethods.malloc(108);
 		if (dfmt == null) {
 			is_malloc = false;
 			// If the allocation fails, the throw happens before the native init and the views are
@@ -51,7 +51,7 @@ public class DataFormat : IDisposable {
 			is_malloc = true;
 		}
 		
-		Module1.EfmtInitDataFormat(dfmt);
+		NativeMethods.EfmtInitDataFormat(dfmt);
 
 		test=new TestItem((EFMT_PARA_TEST_ITEM*)((Byte*)dfmt + 12));
 		pdt=new ProductInfomation((EFMT_PARA_PRODUCT_INFO*)((Byte*)dfmt + 24));
@@ -63,7 +63,7 @@ public class DataFormat : IDisposable {
 	// 開放ヘルパ
 	unsafe private void m_Free() {
 		if (is_malloc != false) {
-			Module1.free((void*)dfmt);
+			NativeMethods.free(dfmt);
 			is_malloc = false;
 		}
 	}

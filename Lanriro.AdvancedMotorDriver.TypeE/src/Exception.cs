@@ -138,14 +138,14 @@ namespace Lanriro.AdvancedMotorDriver.TypeE {
 		this.cfmt = para;
 		this.is_malloc = false;
 		
-		Module1.EfmtInitCommFormat(this.cfmt);
+		NativeMethods.EfmtInitCommFormat(this.cfmt);
 		}
 		
 		public unsafe CommunicationFormat()
 		{
 		// Memory allocated here is owned by this object and released only through dn or dp, either
 		// on Dispose or in the finalizer.
-		this.cfmt = (EFMT_PARA_COMM_FORMAT*)Module1.malloc(20/*sizeof(EFMT_PARA_COMM_FORMAT)*/);
+		this.cfmt = (EFMT_PARA_COMM_FORMAT*)NativeMethods.malloc(20/*sizeof(EFMT_PARA_COMM_FORMAT)*/);
 		if (this.cfmt == null)
 		{
 			this.is_malloc = false;
@@ -153,7 +153,7 @@ namespace Lanriro.AdvancedMotorDriver.TypeE {
 		}
 		this.is_malloc = true;
 		
-		Module1.EfmtInitCommFormat(this.cfmt);
+		NativeMethods.EfmtInitCommFormat(this.cfmt);
 		}
 		
 		~CommunicationFormat()
@@ -167,7 +167,7 @@ namespace Lanriro.AdvancedMotorDriver.TypeE {
 		// wrapped caller buffer, never frees the memory twice.
 		if (this.is_malloc)
 		{
-			Module1.free(this.cfmt);
+			NativeMethods.free(this.cfmt);
 			this.is_malloc = false;
 		}
 		}
@@ -176,7 +176,7 @@ namespace Lanriro.AdvancedMotorDriver.TypeE {
 		{
 		if (this.is_malloc)
 		{
-			Module1.free(this.cfmt);
+			NativeMethods.free(this.cfmt);
 			this.is_malloc = false;
 		}
 		}
@@ -269,7 +269,7 @@ namespace Lanriro.AdvancedMotorDriver.TypeE {
 			
 			// A nonzero result is one of the FormatException codes and is thrown with its matching
 			// text.
-			error = Module1.EfmtCreateCommFormat
+			error = NativeMethods.EfmtCreateCommFormat
 				(this.cfmt, value);
 			if (error != FormatException.None)
 			{
@@ -279,7 +279,7 @@ namespace Lanriro.AdvancedMotorDriver.TypeE {
 
 		public unsafe void Clear ()
 		{
-			Module1.EfmtInitCommFormat(this.cfmt);
+			NativeMethods.EfmtInitCommFormat(this.cfmt);
 			return;
 		}
 		
@@ -326,7 +326,7 @@ namespace Lanriro.AdvancedMotorDriver.TypeE {
 		{
 		// This object owns the allocation. The buffer is not initialised, so size and data are
 		// undefined until they are set.
-		this.test = (EFMT_PARA_TEST_ITEM*)Module1.malloc(12/*sizeof(EFMT_PARA_TEST_ITEM)*/);
+		this.test = (EFMT_PARA_TEST_ITEM*)NativeMethods.malloc(12/*sizeof(EFMT_PARA_TEST_ITEM)*/);
 		if (this.test == null)
 		{
 			this.is_malloc = false;
@@ -344,7 +344,7 @@ namespace Lanriro.AdvancedMotorDriver.TypeE {
 		{
 		if (this.is_malloc)
 		{
-			Module1.free(this.test);
+			NativeMethods.free(this.test);
 			this.is_malloc = false;
 		}
 		}
@@ -353,7 +353,7 @@ namespace Lanriro.AdvancedMotorDriver.TypeE {
 		{
 		if (this.is_malloc)
 		{
-			Module1.free(this.test);
+			NativeMethods.free(this.test);
 			this.is_malloc = false;
 		}
 		}
@@ -474,7 +474,7 @@ namespace Lanriro.AdvancedMotorDriver.TypeE {
 		/// </summary>
 		public unsafe ProductInfomation()
 		{
-		this.pdt = (EFMT_PARA_PRODUCT_INFO*)Module1.malloc(16/*sizeof(EFMT_PARA_PRODUCT_INFO)*/);
+		this.pdt = (EFMT_PARA_PRODUCT_INFO*)NativeMethods.malloc(16/*sizeof(EFMT_PARA_PRODUCT_INFO)*/);
 		if (this.pdt == null)
 		{
 			this.is_malloc = false;
@@ -492,7 +492,7 @@ namespace Lanriro.AdvancedMotorDriver.TypeE {
 		{
 		if (this.is_malloc)
 		{
-			Module1.free(this.pdt);
+			NativeMethods.free(this.pdt);
 			this.is_malloc = false;
 		}
 		}
@@ -501,7 +501,7 @@ namespace Lanriro.AdvancedMotorDriver.TypeE {
 		{
 		if (this.is_malloc)
 		{
-			Module1.free(this.pdt);
+			NativeMethods.free(this.pdt);
 			this.is_malloc = false;
 		}
 		}

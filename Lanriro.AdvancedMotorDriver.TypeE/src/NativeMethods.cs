@@ -79,7 +79,7 @@ public struct EACS_PARA_STATUS {
 }
 
 /// <summary>メモリ・フォーマット処理</summary>
-unsafe public static partial class Module1 {
+unsafe public static partial class NativeMethods {
 
 	/// <summary>メモリの確保 (失敗時はnull)</summary>
 	public static void* malloc(int size) {

@@ -4,7 +4,7 @@ using System.IO.Ports;
 namespace Lanriro.AdvancedMotorDriver.TypeE {
 
 /// <summary>ポート処理 (戻り値は0で成功，それ以外はAccessExceptionのコード)</summary>
-unsafe public static partial class Module1 {
+unsafe public static partial class NativeMethods {
 	private static SerialPort[] ports;
 
 	// Config・Controlのインデックスと構造体内のオフセット・幅の組
