@@ -23,8 +23,7 @@ else if (part.Length > 0)
 // A single character alone would be read as a standard format, so it is marked as custom.
  line = line + date.ToString(part.Length == 1 ? "%" + part : part);
 }
-var result = line;
-return result;
+return line;
 }
 }
 }

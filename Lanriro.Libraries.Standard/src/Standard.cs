@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
-using System.Runtime.InteropServices;
 namespace Lanriro.Libraries.Standard
 {
 public class LogType
@@ -9,7 +8,7 @@ public class LogType
 private int lev;
 private string txt;
 private bool vsb;
-public LogType(int level, string text, [MarshalAs(UnmanagedType.U1)] bool visible)
+public LogType(int level, string text, bool visible)
 {
 lev = level;
 txt = text;
@@ -21,7 +20,7 @@ lev = level;
 txt = text;
 vsb = true;
 }
-public LogType(string text, [MarshalAs(UnmanagedType.U1)] bool visible)
+public LogType(string text, bool visible)
 {
 lev = 0;
 txt = text;
@@ -37,8 +36,7 @@ public int Level
 {
 get
 {
-var result = lev;
-return result;
+return lev;
 }
 set
 {
@@ -49,8 +47,7 @@ public string Text
 {
 get
 {
-var result = txt;
-return result;
+return txt;
 }
 set
 {
@@ -59,13 +56,10 @@ txt = value;
 }
 public bool Visible
 {
-[return: MarshalAs(UnmanagedType.U1)]
 get
 {
-var result = vsb;
-return result;
+return vsb;
 }
-[param: MarshalAs(UnmanagedType.U1)]
 set
 {
 vsb = value;
@@ -86,8 +80,7 @@ public LogType this[string key]
 {
 get
 {
-var result = items[key];
-return result;
+return items[key];
 }
 set
 {
@@ -98,15 +91,14 @@ public int Count
 {
 get
 {
-var result = items.Count;
-return result;
+return items.Count;
 }
 }
 public void Clear()
 {
 items.Clear();
 }
-public void Add(string text, [MarshalAs(UnmanagedType.U1)] bool visible)
+public void Add(string text, bool visible)
 {
 LogType logType = new LogType(text, visible);
 Add(logType);
@@ -132,12 +124,10 @@ items.Remove(item.Text);
 }
 // A type that is not registered (never added, or removed since) is visible, as a type added without
 // a visibility is.
-[return: MarshalAs(UnmanagedType.U1)]
 public bool IsVisible(string text)
 {
 LogType item;
-var result = !items.TryGetValue(text, out item) || item.Visible;
-return result;
+return !items.TryGetValue(text, out item) || item.Visible;
 }
 }
 }
@@ -160,8 +150,7 @@ public ValueType CreateDateTime
 {
 get
 {
-var result = dat;
-return result;
+return dat;
 }
 set
 {
@@ -172,8 +161,7 @@ public string Type
 {
 get
 {
-var result = typ;
-return result;
+return typ;
 }
 set
 {
@@ -184,8 +172,7 @@ public string Text
 {
 get
 {
-var result = txt;
-return result;
+return txt;
 }
 set
 {
@@ -207,8 +194,7 @@ public LogMessage this[int index]
 {
 get
 {
-var result = items[index];
-return result;
+return items[index];
 }
 set
 {
@@ -223,16 +209,14 @@ items.Capacity = value;
 }
 get
 {
-var result = items.Capacity;
-return result;
+return items.Capacity;
 }
 }
 public int Count
 {
 get
 {
-var result = items.Count;
-return result;
+return items.Count;
 }
 }
 public void Clear()
@@ -281,7 +265,6 @@ if (type == items[index].Type)
 }
 return null;
 }
-[return: MarshalAs(UnmanagedType.U1)]
 public bool Exists(string type)
 {
 foreach (var message in items)
@@ -315,8 +298,7 @@ public LogTypeDictionary Types
 {
 get
 {
-var result = typs;
-return result;
+return typs;
 }
 set
 {
@@ -327,8 +309,7 @@ public LogMessageList Messages
 {
 get
 {
-var result = mess;
-return result;
+return mess;
 }
 set
 {
@@ -339,16 +320,14 @@ public int Count
 {
 get
 {
-var result = GetCount();
-return result;
+return GetCount();
 }
 }
 public string Format
 {
 get
 {
-var result = fmt;
-return result;
+return fmt;
 }
 set
 {
@@ -359,8 +338,7 @@ public int Capacity
 {
 get
 {
-var result = capa;
-return result;
+return capa;
 }
 set
 {
@@ -371,19 +349,15 @@ public string Text
 {
 get
 {
-var result = GetText();
-return result;
+return GetText();
 }
 }
 public bool IsRotate
 {
-[return: MarshalAs(UnmanagedType.U1)]
 get
 {
-var result = rtt;
-return result;
+return rtt;
 }
-[param: MarshalAs(UnmanagedType.U1)]
 set
 {
 rtt = value;
@@ -403,8 +377,7 @@ if (typs.IsVisible(mess[index].Type))
 if (count >= capa) break;
 --index;
 }
-var result = count;
-return result;
+return count;
 }
 private string[] GetShowLines(string format)
 {
@@ -474,33 +447,27 @@ mess.Add(type, text);
 }
 public string GetLine(int index)
 {
-var result = GetLine(fmt, mess[index]);
-return result;
+return GetLine(fmt, mess[index]);
 }
 public string GetLine(LogMessage item)
 {
-var result = GetLine(fmt, item);
-return result;
+return GetLine(fmt, item);
 }
 public string GetLine(string format, int index)
 {
-var result = GetLine(format, mess[index]);
-return result;
+return GetLine(format, mess[index]);
 }
 public string[] GetLines()
 {
-var result = GetLines(fmt, 0, mess.Count);
-return result;
+return GetLines(fmt, 0, mess.Count);
 }
 public string[] GetLines(int index, int count)
 {
-var result = GetLines(fmt, index, count);
-return result;
+return GetLines(fmt, index, count);
 }
 public string[] GetLines(string format)
 {
-var result = GetLines(format, 0, mess.Count);
-return result;
+return GetLines(format, 0, mess.Count);
 }
 public string[] GetLines(string format, int index, int count)
 {
@@ -545,18 +512,15 @@ return result;
 }
 public string GetText()
 {
-var result = GetText(fmt, 0, mess.Count);
-return result;
+return GetText(fmt, 0, mess.Count);
 }
 public string GetText(int index, int count)
 {
-var result = GetText(fmt, index, count);
-return result;
+return GetText(fmt, index, count);
 }
 public string GetText(string format)
 {
-var result = GetText(format, 0, mess.Count);
-return result;
+return GetText(format, 0, mess.Count);
 }
 public string GetText(string format, int index, int count)
 {
@@ -603,8 +567,7 @@ public int Maximum
 {
 get
 {
-var result = max;
-return result;
+return max;
 }
 set
 {
@@ -615,8 +578,7 @@ public int Value
 {
 get
 {
-var result = val;
-return result;
+return val;
 }
 set
 {
@@ -625,20 +587,16 @@ val = value;
 }
 public bool IsFull
 {
-[return: MarshalAs(UnmanagedType.U1)]
 get
 {
-var result = full;
-return result;
+return full;
 }
 }
 public bool IsEmpty
 {
-[return: MarshalAs(UnmanagedType.U1)]
 get
 {
-var result = empty;
-return result;
+return empty;
 }
 }
 public void Clear()
@@ -688,25 +646,18 @@ public long AlarmMilliseconds
 {
 get
 {
-var result = alms;
-return result;
+return alms;
 }
 set
 {
 alms = value;
 }
 }
-[return: MarshalAs(UnmanagedType.U1)]
 public bool IsAlarm()
 {
-bool result;
 // With the default alarm of 0 the alarm reports true immediately, even before the watch is
 // started.
-if (ElapsedMilliseconds >= alms)
- result = true;
-else
- result = false;
-return result;
+return ElapsedMilliseconds >= alms;
 }
 }
 }
