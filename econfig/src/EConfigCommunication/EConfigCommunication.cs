@@ -27,8 +27,7 @@ namespace EConfigCommunication
         {
             get
             {
-                ProgressState s = stt;
-                return s;
+                return stt;
             }
             set
             {
@@ -39,8 +38,7 @@ namespace EConfigCommunication
         {
             get
             {
-                CommunicationWork w = wrk;
-                return w;
+                return wrk;
             }
             set
             {
@@ -49,13 +47,10 @@ namespace EConfigCommunication
         }
         public bool IsError
         {
-            [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
             get
             {
-                bool e = err;
-                return e;
+                return err;
             }
-            [param: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
             set
             {
                 err = value;
@@ -65,8 +60,7 @@ namespace EConfigCommunication
         {
             get
             {
-                string m = msg;
-                return m;
+                return msg;
             }
             set
             {
@@ -77,8 +71,7 @@ namespace EConfigCommunication
         {
             get
             {
-                string l = log;
-                return l;
+                return log;
             }
             set
             {
@@ -127,10 +120,10 @@ namespace EConfigCommunication
             // The log keeps at most 100 entries.
             log.Capacity = 100;
             log.Format = "HH:mm:ss # ['type'] 'message'";
-            log.Types.Add("情\u3000報");
-            log.Types.Add("警\u3000告");
-            log.Types.Add("エラー");
-            log.Types.Add("結\u3000果");
+            log.Types.Add(ProgressLogType.Infomation);
+            log.Types.Add(ProgressLogType.Warning);
+            log.Types.Add(ProgressLogType.Error);
+            log.Types.Add(ProgressLogType.Result);
             // Reset must come after the log and timer are created because it clears both.
             Reset();
         }
@@ -138,8 +131,7 @@ namespace EConfigCommunication
         {
             get
             {
-                ProgressState s = stt;
-                return s;
+                return stt;
             }
             set
             {
@@ -148,13 +140,10 @@ namespace EConfigCommunication
         }
         public bool IsError
         {
-            [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
             get
             {
-                bool e = err;
-                return e;
+                return err;
             }
-            [param: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
             set
             {
                 err = value;
@@ -162,13 +151,10 @@ namespace EConfigCommunication
         }
         public bool IsWarning
         {
-            [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
             get
             {
-                bool w = war;
-                return w;
+                return war;
             }
-            [param: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
             set
             {
                 war = value;
@@ -178,8 +164,7 @@ namespace EConfigCommunication
         {
             get
             {
-                string m = msg;
-                return m;
+                return msg;
             }
             set
             {
@@ -190,8 +175,7 @@ namespace EConfigCommunication
         {
             get
             {
-                Logger l = log;
-                return l;
+                return log;
             }
             set
             {
@@ -202,8 +186,7 @@ namespace EConfigCommunication
         {
             get
             {
-                AlarmWatch a = upwt;
-                return a;
+                return upwt;
             }
             set
             {
@@ -214,8 +197,7 @@ namespace EConfigCommunication
         {
             get
             {
-                int m = prgmax;
-                return m;
+                return prgmax;
             }
             set
             {
@@ -226,8 +208,7 @@ namespace EConfigCommunication
         {
             get
             {
-                int c = prgcnt;
-                return c;
+                return prgcnt;
             }
             set
             {
@@ -254,8 +235,7 @@ namespace EConfigCommunication
         /// </summary>
         public ProgressItem CreateProgressItem(CommunicationWork work)
         {
-            ProgressItem pgs = null;
-            pgs = new ProgressItem();
+            ProgressItem pgs = new ProgressItem();
             pgs.State = stt;
             pgs.IsError = err;
             pgs.Message = msg;
@@ -263,13 +243,11 @@ namespace EConfigCommunication
             // the item.
             pgs.LogText = log.GetText();
             pgs.Work = work;
-            ProgressItem i = pgs;
-            return i;
+            return pgs;
         }
         public ProgressItem CreateProgressItem()
         {
-            ProgressItem i = CreateProgressItem(CommunicationWork.None);
-            return i;
+            return CreateProgressItem(CommunicationWork.None);
         }
         /// <summary>
         /// Any logged message moves the state to Active; only Error and Warning also raise their
@@ -278,19 +256,19 @@ namespace EConfigCommunication
         public void Infomation(string text)
         {
             stt = ProgressState.Active;
-            log.Logging("情\u3000報", text);
+            log.Logging(ProgressLogType.Infomation, text);
         }
         public void Warning(string text)
         {
             stt = ProgressState.Active;
             war = true;
-            log.Logging("警\u3000告", text);
+            log.Logging(ProgressLogType.Warning, text);
         }
         public void Error(string text)
         {
             stt = ProgressState.Active;
             err = true;
-            log.Logging("エラー", text);
+            log.Logging(ProgressLogType.Error, text);
         }
         /// <summary>
         /// Starting clears the error and warning flags of any previous run, and keeps the caption
@@ -300,7 +278,7 @@ namespace EConfigCommunication
         {
             stt = ProgressState.Ready;
             msg = caption;
-            log.Logging("情\u3000報", caption);
+            log.Logging(ProgressLogType.Infomation, caption);
             err = false;
             war = false;
             upcnt = 0;
@@ -331,7 +309,7 @@ namespace EConfigCommunication
         public void Update(string text)
         {
             stt = ProgressState.Update;
-            log.Logging("情\u3000報", text);
+            log.Logging(ProgressLogType.Infomation, text);
         }
         public void Reply(string message)
         {
@@ -348,7 +326,7 @@ namespace EConfigCommunication
             prgcnt = prgmax;
             upcnt = 0;
             upwt.Reset();
-            log.Logging("結\u3000果", message);
+            log.Logging(ProgressLogType.Result, message);
         }
         /// <summary>
         /// Unlike Finish, Exit drops the count to 0, so the percentage reads 0.
@@ -360,15 +338,14 @@ namespace EConfigCommunication
             prgcnt = 0;
             upcnt = 0;
             upwt.Reset();
-            log.Logging("情\u3000報", message);
+            log.Logging(ProgressLogType.Infomation, message);
         }
         /// <summary>
         /// Integer division truncates, e.g. 2 of 3 gives 66.
         /// </summary>
         public int ToPercentage()
         {
-            int p = prgcnt * 100 / prgmax;
-            return p;
+            return prgcnt * 100 / prgmax;
         }
     }
     /// <summary>
@@ -417,8 +394,7 @@ namespace EConfigCommunication
         {
             get
             {
-                byte c = cmd;
-                return c;
+                return cmd;
             }
             set
             {
@@ -429,8 +405,7 @@ namespace EConfigCommunication
         {
             get
             {
-                byte i = idx;
-                return i;
+                return idx;
             }
             set
             {
@@ -439,13 +414,10 @@ namespace EConfigCommunication
         }
         public bool HasText
         {
-            [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
             get
             {
-                bool h = hstx;
-                return h;
+                return hstx;
             }
-            [param: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
             set
             {
                 hstx = value;
@@ -455,8 +427,7 @@ namespace EConfigCommunication
         {
             get
             {
-                string t = txt;
-                return t;
+                return txt;
             }
             set
             {
@@ -478,8 +449,7 @@ namespace EConfigCommunication
         {
             get
             {
-                int c = items.Count;
-                return c;
+                return items.Count;
             }
         }
         public void Clear()
@@ -512,13 +482,11 @@ namespace EConfigCommunication
         /// </summary>
         public CommunicationItem Dequeue()
         {
-            CommunicationItem i = items.Dequeue();
-            return i;
+            return items.Dequeue();
         }
         public CommunicationItem Peek()
         {
-            CommunicationItem i = items.Peek();
-            return i;
+            return items.Peek();
         }
     }
     /// <summary>
@@ -539,8 +507,7 @@ namespace EConfigCommunication
         {
             get
             {
-                string c = cap;
-                return c;
+                return cap;
             }
             set
             {
@@ -551,8 +518,7 @@ namespace EConfigCommunication
         {
             get
             {
-                string p = pass;
-                return p;
+                return pass;
             }
             set
             {
@@ -563,8 +529,7 @@ namespace EConfigCommunication
         {
             get
             {
-                string f = fail;
-                return f;
+                return fail;
             }
             set
             {
@@ -575,8 +540,7 @@ namespace EConfigCommunication
         {
             get
             {
-                string r = comp;
-                return r;
+                return comp;
             }
             set
             {
@@ -619,8 +583,7 @@ namespace EConfigCommunication
         {
             get
             {
-                CommunicationState s = stt;
-                return s;
+                return stt;
             }
             set
             {
@@ -631,8 +594,7 @@ namespace EConfigCommunication
         {
             get
             {
-                CommunicationWork w = wrk;
-                return w;
+                return wrk;
             }
             set
             {
@@ -643,8 +605,7 @@ namespace EConfigCommunication
         {
             get
             {
-                CommunicationWork r = qwk;
-                return r;
+                return qwk;
             }
             set
             {
@@ -655,8 +616,7 @@ namespace EConfigCommunication
         {
             get
             {
-                CommunicationMessage m = msg;
-                return m;
+                return msg;
             }
             set
             {
@@ -667,8 +627,7 @@ namespace EConfigCommunication
         {
             get
             {
-                CommunicationItemQueue i = items;
-                return i;
+                return items;
             }
             set
             {
@@ -679,8 +638,7 @@ namespace EConfigCommunication
         {
             get
             {
-                Counter e = errcnt;
-                return e;
+                return errcnt;
             }
             set
             {
@@ -691,8 +649,7 @@ namespace EConfigCommunication
         {
             get
             {
-                AlarmWatch l = ltwt;
-                return l;
+                return ltwt;
             }
             set
             {
@@ -703,8 +660,7 @@ namespace EConfigCommunication
         {
             get
             {
-                CommunicationItem c = cur;
-                return c;
+                return cur;
             }
             set
             {
@@ -713,13 +669,10 @@ namespace EConfigCommunication
         }
         public bool IsLatency
         {
-            [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
             get
             {
-                bool l = islt;
-                return l;
+                return islt;
             }
-            [param: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
             set
             {
                 islt = value;
@@ -782,7 +735,7 @@ namespace EConfigCommunication
         /// Picks the pass or fail text set earlier; if those were never set the result is an empty
         /// string.
         /// </summary>
-        public void Result([System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)] bool pass)
+        public void Result(bool pass)
         {
             stt = CommunicationState.Result;
             if (pass)

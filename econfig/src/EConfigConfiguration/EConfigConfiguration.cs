@@ -32,8 +32,7 @@ namespace EConfigConfiguration
             {
                 // The cast assumes the value was parsed as an int; with no default given, a
                 // missing required attribute leaves nothing to unbox.
-                int x = (int)(base[lcx]);
-                return x;
+                return (int)base[lcx];
             }
             set
             {
@@ -44,8 +43,7 @@ namespace EConfigConfiguration
         {
             get
             {
-                int y = (int)(base[lcy]);
-                return y;
+                return (int)base[lcy];
             }
             set
             {
@@ -61,8 +59,7 @@ namespace EConfigConfiguration
         {
             get
             {
-                System.Configuration.ConfigurationPropertyCollection c = LocationElement.prps;
-                return c;
+                return LocationElement.prps;
             }
         }
         /// <summary>
@@ -106,8 +103,7 @@ namespace EConfigConfiguration
         {
             get
             {
-                int width = (int)(base[wid]);
-                return width;
+                return (int)base[wid];
             }
             set
             {
@@ -118,8 +114,7 @@ namespace EConfigConfiguration
         {
             get
             {
-                int height = (int)(base[hig]);
-                return height;
+                return (int)base[hig];
             }
             set
             {
@@ -131,8 +126,7 @@ namespace EConfigConfiguration
         {
             get
             {
-                System.Configuration.ConfigurationPropertyCollection c = SizeElement.prps;
-                return c;
+                return SizeElement.prps;
             }
         }
         /// <summary>
@@ -182,27 +176,19 @@ namespace EConfigConfiguration
         {
             get
             {
-                string name = (string)(base[nam]);
-                return name;
+                return (string)base[nam];
             }
             set
             {
                 base[nam] = value;
             }
         }
-        /// <summary>
-        /// The MarshalAs attributes only affect interop marshalling of the bool; configuration
-        /// reading ignores them.
-        /// </summary>
         public bool Visible
         {
-            [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
             get
             {
-                bool visible = (bool)(base[vis]);
-                return visible;
+                return (bool)base[vis];
             }
-            [param: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
             set
             {
                 base[vis] = value;
@@ -214,8 +200,7 @@ namespace EConfigConfiguration
             {
                 // Reads through the child element, so a missing Location child makes this cast and
                 // call fail rather than return a default point.
-                System.Drawing.Point location = ((LocationElement)(base[loc])).GetPoint();
-                return location;
+                return ((LocationElement)base[loc]).GetPoint();
             }
             // Mutates the existing child element in place instead of replacing it, keeping it
             // attached to this form's configuration.
@@ -228,8 +213,7 @@ namespace EConfigConfiguration
         {
             get
             {
-                System.Drawing.Size size = ((SizeElement)(base[siz])).GetSize();
-                return size;
+                return ((SizeElement)base[siz]).GetSize();
             }
             set
             {
@@ -241,8 +225,7 @@ namespace EConfigConfiguration
         {
             get
             {
-                System.Configuration.ConfigurationPropertyCollection c = FormElement.prps;
-                return c;
+                return FormElement.prps;
             }
         }
         /// <summary>
@@ -251,8 +234,7 @@ namespace EConfigConfiguration
         /// </summary>
         protected override object OnRequiredPropertyNotFound(string name)
         {
-            object o = null;
-            return o;
+            return null;
         }
     }
     /// <summary>
@@ -266,8 +248,7 @@ namespace EConfigConfiguration
             get
             {
                 // Child tags must be named Form for the section to recognise them.
-                string s = "Form";
-                return s;
+                return "Form";
             }
         }
 
@@ -278,16 +259,14 @@ namespace EConfigConfiguration
         {
             get
             {
-                System.Configuration.ConfigurationPropertyCollection p = new System.Configuration.ConfigurationPropertyCollection();
-                return p;
+                return new System.Configuration.ConfigurationPropertyCollection();
             }
         }
         public override System.Configuration.ConfigurationElementCollectionType CollectionType
         {
             get
             {
-                System.Configuration.ConfigurationElementCollectionType c = System.Configuration.ConfigurationElementCollectionType.BasicMap;
-                return c;
+                return System.Configuration.ConfigurationElementCollectionType.BasicMap;
             }
         }
         public FormElement this[System.String index]
@@ -295,16 +274,14 @@ namespace EConfigConfiguration
             get
             {
                 // Looks up by name; an unknown name yields null rather than throwing.
-                FormElement e = (FormElement)(BaseGet(((object)(index))));
-                return e;
+                return (FormElement)BaseGet(index);
             }
         }
         public FormElement this[int index]
         {
             get
             {
-                FormElement e = (FormElement)(BaseGet(index));
-                return e;
+                return (FormElement)BaseGet(index);
             }
             // Replaces the entry at this position: the old one is removed first so the new one
             // lands at the same index.
@@ -320,8 +297,7 @@ namespace EConfigConfiguration
 
         protected override System.Configuration.ConfigurationElement CreateNewElement()
         {
-            System.Configuration.ConfigurationElement e = new FormElement();
-            return e;
+            return new FormElement();
         }
         /// <summary>
         /// Key is the form name; a null element has a null key.
@@ -397,13 +373,10 @@ namespace EConfigConfiguration
         }
         public bool Log
         {
-            [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
             get
             {
-                bool log1 = (bool)(base[log]);
-                return log1;
+                return (bool)base[log];
             }
-            [param: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
             set
             {
                 base[log] = value;
@@ -411,13 +384,10 @@ namespace EConfigConfiguration
         }
         public bool Auto
         {
-            [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
             get
             {
-                bool auto = (bool)(base[aut]);
-                return auto;
+                return (bool)base[aut];
             }
-            [param: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
             set
             {
                 base[aut] = value;
@@ -428,8 +398,7 @@ namespace EConfigConfiguration
         {
             get
             {
-                System.Configuration.ConfigurationPropertyCollection c = InfomationElement.prps;
-                return c;
+                return InfomationElement.prps;
             }
         }
     }
@@ -452,8 +421,7 @@ namespace EConfigConfiguration
         {
             get
             {
-                string name = (string)(base[pth]);
-                return name;
+                return (string)base[pth];
             }
             set
             {
@@ -465,8 +433,7 @@ namespace EConfigConfiguration
         {
             get
             {
-                System.Configuration.ConfigurationPropertyCollection c = prps;
-                return c;
+                return prps;
             }
         }
     }
@@ -503,16 +470,14 @@ namespace EConfigConfiguration
         {
             get
             {
-                FormElementCollection frms1 = ((FormElementCollection)(base[frms]));
-                return frms1;
+                return (FormElementCollection)base[frms];
             }
         }
         public InfomationElement Infomation
         {
             get
             {
-                InfomationElement ifm = (InfomationElement)(base[inf]);
-                return ifm;
+                return (InfomationElement)base[inf];
             }
             set
             {
@@ -523,8 +488,7 @@ namespace EConfigConfiguration
         {
             get
             {
-                ConfigElement cfg1 = (ConfigElement)(base[cfg]);
-                return cfg1;
+                return (ConfigElement)base[cfg];
             }
             set
             {
@@ -536,8 +500,7 @@ namespace EConfigConfiguration
         {
             get
             {
-                System.Configuration.ConfigurationPropertyCollection c = prps;
-                return c;
+                return prps;
             }
         }
     }
@@ -564,8 +527,7 @@ namespace EConfigConfiguration
             get
             {
                 // The value is returned as stored; the range of id is not checked here.
-                int port = (int)(base[id]);
-                return port;
+                return (int)base[id];
             }
             set
             {
@@ -576,8 +538,7 @@ namespace EConfigConfiguration
         {
             get
             {
-                int bps1 = (int)(base[bps]);
-                return bps1;
+                return (int)base[bps];
             }
             set
             {
@@ -589,8 +550,7 @@ namespace EConfigConfiguration
         {
             get
             {
-                System.Configuration.ConfigurationPropertyCollection c = prps;
-                return c;
+                return prps;
             }
         }
     }
@@ -616,8 +576,7 @@ namespace EConfigConfiguration
         {
             get
             {
-                int ppr1 = (int)(base[ppr]);
-                return ppr1;
+                return (int)base[ppr];
             }
             set
             {
@@ -628,8 +587,7 @@ namespace EConfigConfiguration
         {
             get
             {
-                string mode = (string)(base[sel]);
-                return mode;
+                return (string)base[sel];
             }
             set
             {
@@ -641,8 +599,7 @@ namespace EConfigConfiguration
         {
             get
             {
-                System.Configuration.ConfigurationPropertyCollection c = prps;
-                return c;
+                return prps;
             }
         }
     }
@@ -669,8 +626,7 @@ namespace EConfigConfiguration
         {
             get
             {
-                CommunicationElement com1 = (CommunicationElement)(base[com]);
-                return com1;
+                return (CommunicationElement)base[com];
             }
             set
             {
@@ -681,8 +637,7 @@ namespace EConfigConfiguration
         {
             get
             {
-                ControlElement ctl1 = (ControlElement)(base[ctl]);
-                return ctl1;
+                return (ControlElement)base[ctl];
             }
             set
             {
@@ -694,8 +649,7 @@ namespace EConfigConfiguration
         {
             get
             {
-                System.Configuration.ConfigurationPropertyCollection c = prps;
-                return c;
+                return prps;
             }
         }
     }

@@ -1,6 +1,5 @@
 using System;
 using System.Drawing;
-using System.Runtime.InteropServices;
 using System.Windows.Forms;
 
 using Lanriro.AdvancedMotorDriver.TypeE;
@@ -51,9 +50,6 @@ namespace econfig
 
 		public bool IsActive
 		{
-			// The U1 marshalling attributes make the bool cross as a single byte for callers
-			// through interop.
-			[param: MarshalAs(UnmanagedType.U1)]
 			set
 			{
 				// Each group is enabled or disabled together; the getter reports only grpSpec, so
@@ -67,7 +63,6 @@ namespace econfig
 				grpPara.Enabled		= value;
 			}
 
-			[return: MarshalAs(UnmanagedType.U1)]
 			get
 			{
 				return( grpSpec.Enabled );
@@ -76,7 +71,6 @@ namespace econfig
 
 		public bool IsReplyActive
 		{
-			[return: MarshalAs(UnmanagedType.U1)]
 			get
 			{
 				return( chkReplyStart.Checked );
