@@ -1,5 +1,4 @@
 using System;
-using System.Runtime.InteropServices;
 
 namespace Lanriro.AdvancedMotorDriver.TypeE {
 
@@ -136,7 +135,6 @@ public partial class AccessControl : IDisposable {
 
 	/// <summary>オープン状態</summary>
 	unsafe public Boolean IsOpen {
-		[return: MarshalAs(UnmanagedType.U1)]
 		get {
 			return NativeMethods.EacsIsOpen(pindex);
 		}
@@ -144,7 +142,6 @@ public partial class AccessControl : IDisposable {
 
 	/// <summary>応答送信確認状態</summary>
 	unsafe public Boolean IsReply {
-		[return: MarshalAs(UnmanagedType.U1)]
 		get {
 			Boolean flg = false;
 			// A frame is treated as a reply when the received command equals the reply code for
@@ -158,11 +155,10 @@ public partial class AccessControl : IDisposable {
 
 	/// <summary>エラー通知受信確認状態</summary>
 	unsafe public Boolean IsError {
-		[return: MarshalAs(UnmanagedType.U1)]
 		get {
 			Boolean flg = false;
-			// Command 0xFF in the received frame means an error notice.
-			if (rdfmt.Data.Command == 0xFF) {
+			// The Error command (0xFF) in the received frame means an error notice.
+			if (rdfmt.Data.Command == CommandCodeList.Error) {
 				flg = true;
 			}
 			return flg;
@@ -290,7 +286,7 @@ public partial class AccessControl : IDisposable {
 //--------------------------------------------------
 
 	/// <summary>リソースの解放</summary>
-	protected virtual void Dispose( [MarshalAs(UnmanagedType.U1)] Boolean disposing ) {
+	protected virtual void Dispose( Boolean disposing ) {
 		if( disposing ) {
 			m_Free();
 		}

@@ -1,5 +1,4 @@
 using System;
-using System.Runtime.InteropServices;
 
 namespace Lanriro.AdvancedMotorDriver.TypeE {
 
@@ -110,7 +109,7 @@ public class AccessFormat : IDisposable {
 	//--------------------------------------------------
 
 	/// <summary>リソースの開放</summary>
-	protected virtual void Dispose( [MarshalAs(UnmanagedType.U1)] Boolean disposing ) {
+	protected virtual void Dispose( Boolean disposing ) {
 		if( disposing ) {
 			m_Free();
 		}

@@ -1,5 +1,4 @@
 using System;
-using System.Runtime.InteropServices;
 
 namespace Lanriro.AdvancedMotorDriver.TypeE {
 
@@ -75,7 +74,6 @@ public class AccessStatus : IDisposable {
 
 	/// <summary>ブレーク受信の発生(0 = なし，0 != 発生した)</summary>
 	unsafe public Boolean Break {
-		[return: MarshalAs(UnmanagedType.U1)]
 		get {
 			// Any non-zero byte counts as the event having occurred, not just 1.
 			return  *(sbyte*)status != 0;
@@ -88,7 +86,6 @@ public class AccessStatus : IDisposable {
 
 	/// <summary>フレーミングエラーの発生(0 = なし，0 != 発生した)</summary>
 	unsafe public Boolean Frame {
-		[return: MarshalAs(UnmanagedType.U1)]
 		get {
 			return  *(sbyte*)((Byte*)status + 1) != 0;
 		}
@@ -100,7 +97,6 @@ public class AccessStatus : IDisposable {
 
 	/// <summary>キュー入力バッファフルの発生(0 = なし，0 != 発生した)</summary>
 	unsafe public Boolean RxOver {
-		[return: MarshalAs(UnmanagedType.U1)]
 		get {
 			return  *(sbyte*)((Byte*)status + 2) != 0;
 		}
@@ -112,7 +108,6 @@ public class AccessStatus : IDisposable {
 
 	/// <summary>キュー出力バッファフルの発生(0 = なし，0 != 発生した)</summary>
 	unsafe public Boolean TxFull {
-		[return: MarshalAs(UnmanagedType.U1)]
 		get {
 			return  *(sbyte*)((Byte*)status + 3) != 0;
 		}
@@ -124,7 +119,6 @@ public class AccessStatus : IDisposable {
 
 	/// <summary>オーバーランエラーの発生(0 = なし，0 != 発生した)</summary>
 	unsafe public Boolean Overrun {
-		[return: MarshalAs(UnmanagedType.U1)]
 		get {
 			return  *(sbyte*)((Byte*)status + 4) != 0;
 		}
@@ -136,7 +130,6 @@ public class AccessStatus : IDisposable {
 
 	/// <summary>パリティエラーの発生(0 = なし，0 != 発生した)</summary>
 	unsafe public Boolean RxParity {
-		[return: MarshalAs(UnmanagedType.U1)]
 		get {
 			return  *(sbyte*)((Byte*)status + 5) != 0;
 		}
@@ -151,8 +144,7 @@ public class AccessStatus : IDisposable {
 		get {
 			// Stored as Int32 but exposed as UInt32, so a negative native value comes out as a
 			// large count; for example, -1 becomes 4294967295.
-			UInt32 ret_val = (UInt32)(*(Int32*)((Byte*)status + 8));
-			return ret_val;
+			return (UInt32)(*(Int32*)((Byte*)status + 8));
 		}
 	}
 
@@ -163,8 +155,7 @@ public class AccessStatus : IDisposable {
 	/// <summary>送信バイト数</summary>
 	unsafe public UInt32 TxBytes {
 		get {
-			UInt32 ret_val = (UInt32)(*(Int32*)((Byte*)status + 12));
-			return ret_val;
+			return (UInt32)(*(Int32*)((Byte*)status + 12));
 		}
 	}
 
@@ -173,7 +164,7 @@ public class AccessStatus : IDisposable {
 	//--------------------------------------------------
 
 	/// <summary>リソースの解放</summary>
-	protected virtual void Dispose( [MarshalAs(UnmanagedType.U1)] Boolean disposing ) {
+	protected virtual void Dispose( Boolean disposing ) {
 		if( disposing ) {
 			m_Free();
 		}

@@ -1,5 +1,4 @@
 using System;
-using System.Runtime.InteropServices;
 
 
 namespace Lanriro.AdvancedMotorDriver.TypeE {
@@ -78,8 +77,7 @@ public class ConfigParameter : IDisposable {
 			*(Byte*)cfg = value;
 		}
 		get {
-			Byte ret_val = *(Byte*)cfg;
-			return ret_val;
+			return *(Byte*)cfg;
 		}
 	}
 
@@ -89,8 +87,7 @@ public class ConfigParameter : IDisposable {
 			*((Byte*)cfg + 1) = value;
 		}
 		get {
-			Byte ret_val = *((Byte*)cfg + 1);
-			return ret_val;
+			return *((Byte*)cfg + 1);
 		}
 	}
 
@@ -102,8 +99,7 @@ public class ConfigParameter : IDisposable {
 		get {
 			// Offsets follow natural alignment, so a UInt16 follows at 2 after two single bytes
 			// and a UInt32 starts at 8 after the byte at 4, with 5 to 7 as padding.
-			UInt16 ret_val = *(UInt16*)((Byte*)cfg + 2);
-			return ret_val;
+			return *(UInt16*)((Byte*)cfg + 2);
 		}
 	}
 
@@ -113,8 +109,7 @@ public class ConfigParameter : IDisposable {
 			*((Byte*)cfg + 4) = value;
 		}
 		get {
-			Byte ret_val = *((Byte*)cfg + 4);
-			return ret_val;
+			return *((Byte*)cfg + 4);
 		}
 	}
 
@@ -124,8 +119,7 @@ public class ConfigParameter : IDisposable {
 			*(UInt32*)((Byte*)cfg + 8) = value;
 		}
 		get {
-			UInt32 ret_val = *(UInt32*)((Byte*)cfg + 8);
-			return ret_val;
+			return *(UInt32*)((Byte*)cfg + 8);
 		}
 	}
 
@@ -135,8 +129,7 @@ public class ConfigParameter : IDisposable {
 			*(UInt32*)((Byte*)cfg + 12) = value;
 		}
 		get {
-			UInt32 ret_val = *(UInt32*)((Byte*)cfg + 12);
-			return ret_val;
+			return *(UInt32*)((Byte*)cfg + 12);
 		}
 	}
 
@@ -146,8 +139,7 @@ public class ConfigParameter : IDisposable {
 			*(UInt16*)((Byte*)cfg + 16) = value;
 		}
 		get {
-			UInt16 ret_val = *(UInt16*)((Byte*)cfg + 16);
-			return ret_val;
+			return *(UInt16*)((Byte*)cfg + 16);
 		}
 	}
 
@@ -157,8 +149,7 @@ public class ConfigParameter : IDisposable {
 			*(UInt16*)((Byte*)cfg + 18) = value;
 		}
 		get {
-			UInt16 ret_val = *(UInt16*)((Byte*)cfg + 18);
-			return ret_val;
+			return *(UInt16*)((Byte*)cfg + 18);
 		}
 	}
 
@@ -168,8 +159,7 @@ public class ConfigParameter : IDisposable {
 			*((Byte*)cfg + 20) = value;
 		}
 		get {
-			Byte ret_val = *((Byte*)cfg + 20);
-			return ret_val;
+			return *((Byte*)cfg + 20);
 		}
 	}
 
@@ -179,8 +169,7 @@ public class ConfigParameter : IDisposable {
 			*(UInt32*)((Byte*)cfg + 24) = value;
 		}
 		get {
-			UInt32 ret_val = *(UInt32*)((Byte*)cfg + 24);
-			return ret_val;
+			return *(UInt32*)((Byte*)cfg + 24);
 		}
 	}
 
@@ -190,8 +179,7 @@ public class ConfigParameter : IDisposable {
 			*(UInt16*)((Byte*)cfg + 28) = value;
 		}
 		get {
-			UInt16 ret_val = *(UInt16*)((Byte*)cfg + 28);
-			return ret_val;
+			return *(UInt16*)((Byte*)cfg + 28);
 		}
 	}
 
@@ -201,8 +189,7 @@ public class ConfigParameter : IDisposable {
 			*((Byte*)cfg + 30) = value;
 		}
 		get {
-			Byte ret_val = *((Byte*)cfg + 30);
-			return ret_val;
+			return *((Byte*)cfg + 30);
 		}
 	}
 
@@ -214,8 +201,7 @@ public class ConfigParameter : IDisposable {
 			*(Int16*)((Byte*)cfg + 32) = value;
 		}
 		get {
-			Int16 ret_val = *(Int16*)((Byte*)cfg + 32);
-			return ret_val;
+			return *(Int16*)((Byte*)cfg + 32);
 		}
 	}
 
@@ -225,8 +211,7 @@ public class ConfigParameter : IDisposable {
 			*(Int16*)((Byte*)cfg + 34) = value;
 		}
 		get {
-			Int16 ret_val = *(Int16*)((Byte*)cfg + 34);
-			return ret_val;
+			return *(Int16*)((Byte*)cfg + 34);
 		}
 	}
 
@@ -236,8 +221,7 @@ public class ConfigParameter : IDisposable {
 			*((Byte*)cfg + 36) = value;
 		}
 		get {
-			Byte ret_val = *((Byte*)cfg + 36);
-			return ret_val;
+			return *((Byte*)cfg + 36);
 		}
 	}
 
@@ -248,8 +232,7 @@ public class ConfigParameter : IDisposable {
 			*(UInt16*)((Byte*)cfg + 38) = value;
 		}
 		get {
-			UInt16 ret_val = *(UInt16*)((Byte*)cfg + 38);
-			return ret_val;
+			return *(UInt16*)((Byte*)cfg + 38);
 		}
 	}
 
@@ -259,8 +242,7 @@ public class ConfigParameter : IDisposable {
 			*(UInt16*)((Byte*)cfg + 40) = value;
 		}
 		get {
-			UInt16 ret_val = *(UInt16*)((Byte*)cfg + 40);
-			return ret_val;
+			return *(UInt16*)((Byte*)cfg + 40);
 		}
 	}
 
@@ -270,8 +252,7 @@ public class ConfigParameter : IDisposable {
 			*(UInt16*)((Byte*)cfg + 42) = value;
 		}
 		get {
-			UInt16 ret_val = *(UInt16*)((Byte*)cfg + 42);
-			return ret_val;
+			return *(UInt16*)((Byte*)cfg + 42);
 		}
 	}
 
@@ -281,8 +262,7 @@ public class ConfigParameter : IDisposable {
 			*(UInt16*)((Byte*)cfg + 44) = value;
 		}
 		get {
-			UInt16 ret_val = *(UInt16*)((Byte*)cfg + 44);
-			return ret_val;
+			return *(UInt16*)((Byte*)cfg + 44);
 		}
 	}
 
@@ -292,8 +272,7 @@ public class ConfigParameter : IDisposable {
 			*((Byte*)cfg + 46) = value;
 		}
 		get {
-			Byte ret_val = *((Byte*)cfg + 46);
-			return ret_val;
+			return *((Byte*)cfg + 46);
 		}
 	}
 
@@ -303,14 +282,13 @@ public class ConfigParameter : IDisposable {
 			*(UInt16*)((Byte*)cfg + 48) = value;
 		}
 		get {
-			UInt16 ret_val = *(UInt16*)((Byte*)cfg + 48);
-			return ret_val;
+			return *(UInt16*)((Byte*)cfg + 48);
 		}
 	}
 	//--------------------------------------------------
 	// デストラクタ
 	//--------------------------------------------------
-	protected virtual void Dispose( [MarshalAs(UnmanagedType.U1)] Boolean disposing ) {
+	protected virtual void Dispose( Boolean disposing ) {
 		// Both branches free the same native block because this class holds no managed resources
 		// of its own.
 		if( disposing ) {

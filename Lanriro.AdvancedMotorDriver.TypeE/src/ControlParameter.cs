@@ -1,5 +1,4 @@
 using System;
-using System.Runtime.InteropServices;
 
 namespace Lanriro.AdvancedMotorDriver.TypeE {
 
@@ -70,8 +69,7 @@ public class ControlParameter : IDisposable {
 			*(Byte*)ctrl = value;
 		}
 		get {
-			Byte ret_val = *(Byte*)ctrl;
-			return ret_val;
+			return *(Byte*)ctrl;
 		}
 	}
 
@@ -83,8 +81,7 @@ public class ControlParameter : IDisposable {
 			*(Int16*)((Byte*)ctrl + 2) = value;
 		}
 		get {
-			Int16 ret_val = *(Int16*)((Byte*)ctrl + 2);
-			return ret_val;
+			return *(Int16*)((Byte*)ctrl + 2);
 		}
 	}
 
@@ -94,8 +91,7 @@ public class ControlParameter : IDisposable {
 			*(UInt16*)((Byte*)ctrl + 4) = value;
 		}
 		get {
-			UInt16 ret_val = *(UInt16*)((Byte*)ctrl + 4);
-			return ret_val;
+			return *(UInt16*)((Byte*)ctrl + 4);
 		}
 	}
 
@@ -105,8 +101,7 @@ public class ControlParameter : IDisposable {
 			*(Int16*)((Byte*)ctrl + 6) = value;
 		}
 		get {
-			Int16 ret_val = *(Int16*)((Byte*)ctrl + 6);
-			return ret_val;
+			return *(Int16*)((Byte*)ctrl + 6);
 		}
 	}
 
@@ -116,8 +111,7 @@ public class ControlParameter : IDisposable {
 			*(Int32*)((Byte*)ctrl + 8) = value;
 		}
 		get {
-			Int32 ret_val = *(Int32*)((Byte*)ctrl + 8);
-			return ret_val;
+			return *(Int32*)((Byte*)ctrl + 8);
 		}
 	}
 
@@ -127,14 +121,13 @@ public class ControlParameter : IDisposable {
 			*(Int32*)((Byte*)ctrl + 12) = value;
 		}
 		get {
-			Int32 ret_val = *(Int32*)((Byte*)ctrl + 12);
-			return ret_val;
+			return *(Int32*)((Byte*)ctrl + 12);
 		}
 	}
 	//--------------------------------------------------
 	// デストラクタ
 	//--------------------------------------------------
-	protected virtual void Dispose( [MarshalAs(UnmanagedType.U1)] Boolean disposing ) {
+	protected virtual void Dispose( Boolean disposing ) {
 		if( disposing ) {
 			m_Free();
 		}

@@ -1,5 +1,4 @@
 using System;
-using System.Runtime.InteropServices;
 
 namespace Lanriro.AdvancedMotorDriver.TypeE {
 
@@ -233,7 +232,7 @@ public class DataFormat : IDisposable {
 	//--------------------------------------------------
 	// デストラクタ
 	//--------------------------------------------------
-	protected virtual void Dispose( [MarshalAs(UnmanagedType.U1)] Boolean disposing ) {
+	protected virtual void Dispose( Boolean disposing ) {
 		if( disposing ) {
 			m_Free();
 		}

@@ -1,7 +1,6 @@
 namespace Lanriro.AdvancedMotorDriver.TypeE {
 
 	using System;
-	using System.Runtime.InteropServices;
 
 	////////////////////////////////////////////////////////////////
 
@@ -143,8 +142,8 @@ namespace Lanriro.AdvancedMotorDriver.TypeE {
 		
 		public unsafe CommunicationFormat()
 		{
-		// Memory allocated here is owned by this object and released only through dn or dp, either
-		// on Dispose or in the finalizer.
+		// Memory allocated here is owned by this object and released only through m_Free or
+		// m_FreeUnmanaged, either on Dispose or in the finalizer.
 		this.cfmt = (EFMT_PARA_COMM_FORMAT*)NativeMethods.malloc(20/*sizeof(EFMT_PARA_COMM_FORMAT)*/);
 		if (this.cfmt == null)
 		{
@@ -158,10 +157,10 @@ namespace Lanriro.AdvancedMotorDriver.TypeE {
 		
 		~CommunicationFormat()
 		{
-		dn();
+		m_Free();
 		}
 
-		private unsafe void dn()
+		private unsafe void m_Free()
 		{
 		// The is_malloc check makes freeing idempotent, so Dispose followed by the finalizer, or a
 		// wrapped caller buffer, never frees the memory twice.
@@ -172,7 +171,7 @@ namespace Lanriro.AdvancedMotorDriver.TypeE {
 		}
 		}
 
-		private unsafe void dp()
+		private unsafe void m_FreeUnmanaged()
 		{
 		if (this.is_malloc)
 		{
@@ -288,15 +287,15 @@ namespace Lanriro.AdvancedMotorDriver.TypeE {
 		/// Dispose(false) has the same effect.
 		/// </summary>
 		protected virtual void
-		Dispose([MarshalAs(UnmanagedType.U1)] bool t)
+		Dispose(bool disposing)
 		{
-		if (t)
+		if (disposing)
 		{
-			dn();
+			m_Free();
 		}
 		else
 		{
-			dp();
+			m_FreeUnmanaged();
 		}
 		}
 		
@@ -337,10 +336,10 @@ namespace Lanriro.AdvancedMotorDriver.TypeE {
 		
 		~TestItem()
 		{
-		dq();
+		m_Free();
 		}
 
-		private unsafe void dq()
+		private unsafe void m_Free()
 		{
 		if (this.is_malloc)
 		{
@@ -349,7 +348,7 @@ namespace Lanriro.AdvancedMotorDriver.TypeE {
 		}
 		}
 		
-		private unsafe void dr()
+		private unsafe void m_FreeUnmanaged()
 		{
 		if (this.is_malloc)
 		{
@@ -433,15 +432,15 @@ namespace Lanriro.AdvancedMotorDriver.TypeE {
 		}
 
 		protected virtual void
-		Dispose([MarshalAs(UnmanagedType.U1)] bool t)
+		Dispose(bool disposing)
 		{
-		if (t)
+		if (disposing)
 		{
-			dq();
+			m_Free();
 		}
 		else
 		{
-			dr();
+			m_FreeUnmanaged();
 		}
 		}
 		
@@ -485,10 +484,10 @@ namespace Lanriro.AdvancedMotorDriver.TypeE {
 		
 		~ProductInfomation()
 		{
-		ds();
+		m_Free();
 		}
 
-		private unsafe void ds()
+		private unsafe void m_Free()
 		{
 		if (this.is_malloc)
 		{
@@ -497,7 +496,7 @@ namespace Lanriro.AdvancedMotorDriver.TypeE {
 		}
 		}
 
-		private unsafe void dt()
+		private unsafe void m_FreeUnmanaged()
 		{
 		if (this.is_malloc)
 		{
@@ -592,15 +591,15 @@ namespace Lanriro.AdvancedMotorDriver.TypeE {
 		}
 		
 		protected virtual void
-		Dispose([MarshalAs(UnmanagedType.U1)] bool t)
+		Dispose(bool disposing)
 		{
-		if (t)
+		if (disposing)
 		{
-			ds();
+			m_Free();
 		}
 		else
 		{
-			dt();
+			m_FreeUnmanaged();
 		}
 		}
 		

@@ -51,7 +51,6 @@ unsafe public static partial class NativeMethods {
 		return index;
 	}
 
-	[return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
 	public static Boolean EacsIsOpen(int port) {
 		return port >= 0 && port < ports.Length && ports[port] != null && ports[port].IsOpen;
 	}
