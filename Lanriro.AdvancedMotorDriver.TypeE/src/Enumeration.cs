@@ -142,31 +142,30 @@ public struct CommandCodeList
 	private static readonly ByteCodeList list;
 	
 	/// <summary>
-	/// The texts must stay unique because FindCode returns the first match. The codes added here
-	/// must equal the constants above, since lookups go by value.
+	/// The texts must stay unique because FindCode returns the first match.
 	/// </summary>
 	static CommandCodeList ()
 	{
 		list = new ByteCodeList();
-		list.Add(0  , "コマンド無し");
-		list.Add(1  , "テスト");
-		list.Add(2  , "予約コマンド１");
-		list.Add(3  , "製品情報の取得");
-		list.Add(4  , "予約コマンド２");
-		list.Add(5  , "エラーの取得");
-		list.Add(6  , "モードの取得");
-		list.Add(7  , "モードの変更");
-		list.Add(16 , "初期設定の読込み");
-		list.Add(17 , "設定の取得");
-		list.Add(18 , "設定の変更");
-		list.Add(19 , "ユーザー設定の読込");
-		list.Add(20 , "ユーザー設定の保存");
-		list.Add(21 , "エンコーダカウンタ値のクリア");
-		list.Add(32 , "モータの停止");
-		list.Add(33 , "モータの制御");
-		list.Add(34 , "制御パラメータの取得");
-		list.Add(35 , "定期応答の開始・終了");
-		list.Add(255, "エラー");
+		list.Add(None, "コマンド無し");
+		list.Add(Test, "テスト");
+		list.Add(Reserve1, "予約コマンド１");
+		list.Add(ProductGet, "製品情報の取得");
+		list.Add(Reserve2, "予約コマンド２");
+		list.Add(ErrorGet, "エラーの取得");
+		list.Add(ModeGet, "モードの取得");
+		list.Add(ModeSet, "モードの変更");
+		list.Add(DefaultLoad, "初期設定の読込み");
+		list.Add(ConfigGet, "設定の取得");
+		list.Add(ConfigSet, "設定の変更");
+		list.Add(UserConfigLoad, "ユーザー設定の読込");
+		list.Add(UserConfigSave, "ユーザー設定の保存");
+		list.Add(EncorderClear, "エンコーダカウンタ値のクリア");
+		list.Add(MotorStop, "モータの停止");
+		list.Add(MotorControl, "モータの制御");
+		list.Add(ControlGet, "制御パラメータの取得");
+		list.Add(ReplyStart, "定期応答の開始・終了");
+		list.Add(Error, "エラー");
 		Count = list.Count;
 	}
 	
@@ -225,11 +224,11 @@ public struct ModeCodeList
 	static ModeCodeList ()
 	{
 		list = new ByteCodeList();
-		list.Add(0, "初期化モード");
-		list.Add(1, "リセットモード");
-		list.Add(2, "設定モード");
-		list.Add(3, "制御モード");
-		list.Add(4, "バスオフモード");
+		list.Add(Initialize, "初期化モード");
+		list.Add(Reset, "リセットモード");
+		list.Add(Config, "設定モード");
+		list.Add(Control, "制御モード");
+		list.Add(BusOff, "バスオフモード");
 		Count = list.Count;
 	}
 	
@@ -296,12 +295,12 @@ public struct SystemClockCodeList
 	{
 		switch (code)
 		{
-		case F64_0000MHz: return (int)64000000;
-		case F58_9824MHz: return (int)58982400;
+		case F64_0000MHz: return 64000000;
+		case F58_9824MHz: return 58982400;
 		default: break;
 		}
 		
-		return (int)0;
+		return 0;
 	}
 	
 	/// <summary>
@@ -618,41 +617,41 @@ public struct ReplyStartCodeList
 public struct ErrorCodeList
 {
 	public const ErrorCode Null = 0;
-	public const ErrorCode FlashOverflow = unchecked((byte)0x10);
-	public const ErrorCode FlashVerify = unchecked((byte)0x11);
-	public const ErrorCode FlashBusy = unchecked((byte)0x12);
-	public const ErrorCode FlashProgram = unchecked((byte)0x13);
-	public const ErrorCode FlashWRProtected = unchecked((byte)0x14);
-	public const ErrorCode FlashTimeout = unchecked((byte)0x15);
-	public const ErrorCode UsartOverrun = unchecked((byte)0x20);
-	public const ErrorCode UsartNoise = unchecked((byte)0x21);
-	public const ErrorCode UsartFraming = unchecked((byte)0x22);
-	public const ErrorCode UsartParity = unchecked((byte)0x23);
-	public const ErrorCode UsartDma = unchecked((byte)0x24);
-	public const ErrorCode UsartTimeout = unchecked((byte)0x25);
-	public const ErrorCode UsartSum = unchecked((byte)0x26);
-	public const ErrorCode CanPassive = unchecked((byte)0x30);
-	public const ErrorCode CanBusOff = unchecked((byte)0x31);
-	public const ErrorCode SystemCommand = unchecked((byte)0x80);
-	public const ErrorCode SystemSize = unchecked((byte)0x81);
-	public const ErrorCode SystemIndex = unchecked((byte)0x82);
-	public const ErrorCode ConfigCommand = unchecked((byte)0x90);
-	public const ErrorCode ConfigSize = unchecked((byte)0x91);
-	public const ErrorCode ConfigIndex = unchecked((byte)0x92);
-	public const ErrorCode ConfigProduct = unchecked((byte)0x93);
-	public const ErrorCode ConfigUser = unchecked((byte)0x94);
-	public const ErrorCode CommBusOff = unchecked((byte)0xA0);
-	public const ErrorCode ControlCommand = unchecked((byte)0xB0);
-	public const ErrorCode ControlSize = unchecked((byte)0xB1);
-	public const ErrorCode ControlIndex = unchecked((byte)0xB2);
-	public const ErrorCode ControlTempOver = unchecked((byte)0xB3);
-	public const ErrorCode ControlCountOver = unchecked((byte)0xB4);
-	public const ErrorCode ControlReplyMode = unchecked((byte)0xB5);
-	public const ErrorCode ControlReplyStart = unchecked((byte)0xB6);
-	public const ErrorCode ModeNone = unchecked((byte)0xC0);
-	public const ErrorCode ModeInit = unchecked((byte)0xC1);
-	public const ErrorCode ModeRun = unchecked((byte)0xC2);
-	public const ErrorCode Unknown = unchecked((byte)0xFF);
+	public const ErrorCode FlashOverflow = 0x10;
+	public const ErrorCode FlashVerify = 0x11;
+	public const ErrorCode FlashBusy = 0x12;
+	public const ErrorCode FlashProgram = 0x13;
+	public const ErrorCode FlashWRProtected = 0x14;
+	public const ErrorCode FlashTimeout = 0x15;
+	public const ErrorCode UsartOverrun = 0x20;
+	public const ErrorCode UsartNoise = 0x21;
+	public const ErrorCode UsartFraming = 0x22;
+	public const ErrorCode UsartParity = 0x23;
+	public const ErrorCode UsartDma = 0x24;
+	public const ErrorCode UsartTimeout = 0x25;
+	public const ErrorCode UsartSum = 0x26;
+	public const ErrorCode CanPassive = 0x30;
+	public const ErrorCode CanBusOff = 0x31;
+	public const ErrorCode SystemCommand = 0x80;
+	public const ErrorCode SystemSize = 0x81;
+	public const ErrorCode SystemIndex = 0x82;
+	public const ErrorCode ConfigCommand = 0x90;
+	public const ErrorCode ConfigSize = 0x91;
+	public const ErrorCode ConfigIndex = 0x92;
+	public const ErrorCode ConfigProduct = 0x93;
+	public const ErrorCode ConfigUser = 0x94;
+	public const ErrorCode CommBusOff = 0xA0;
+	public const ErrorCode ControlCommand = 0xB0;
+	public const ErrorCode ControlSize = 0xB1;
+	public const ErrorCode ControlIndex = 0xB2;
+	public const ErrorCode ControlTempOver = 0xB3;
+	public const ErrorCode ControlCountOver = 0xB4;
+	public const ErrorCode ControlReplyMode = 0xB5;
+	public const ErrorCode ControlReplyStart = 0xB6;
+	public const ErrorCode ModeNone = 0xC0;
+	public const ErrorCode ModeInit = 0xC1;
+	public const ErrorCode ModeRun = 0xC2;
+	public const ErrorCode Unknown = 0xFF;
 	public static readonly int Count;
 	
 	private static readonly ByteCodeList list;
@@ -663,42 +662,42 @@ public struct ErrorCodeList
 	static ErrorCodeList ()
 	{
 		list = new ByteCodeList();
-		list.Add(0x00, "エラー無し");
-		list.Add(0x10, "Flashにアクセスできる領域を超えました。");
-		list.Add(0x11, "Flashに書込みしたデータと読込んだデータが違います。");
-		list.Add(0x12, "Flashは現在ビジー状態です。");
-		list.Add(0x13, "Flashの書込みに問題がありました。");
-		list.Add(0x14, "Flashの指定領域は保護されています。");
-		list.Add(0x15, "Flashの書込み待ち時間を過ぎました。");
-		list.Add(0x20, "USARTの受信処理が終わる前に次のデータを受信しました。");
-		list.Add(0x21, "USARTの受信データにノイズを検出しました。");
-		list.Add(0x22, "USARTのストップビットを検出できませんでした。");
-		list.Add(0x23, "USARTのパリティエラーを検出しました。");
-		list.Add(0x24, "USARTのDMA転送に問題がありました。");
-		list.Add(0x25, "USARTフォーマットの受信待ち時間を過ぎました。");
-		list.Add(0x26, "USARTフォーマットのチェックサムがあっていません。");
-		list.Add(0x30, "CANがパッシブ状態にあります。");
-		list.Add(0x31, "CANがバスオフ状態にあります。");
-		list.Add(0x80, "システムコマンドに問題があります。");
-		list.Add(0x81, "システムコマンドのデータサイズに問題があります。");
-		list.Add(0x82, "システムコマンドのインデックスに問題があります。");
-		list.Add(0x90, "設定コマンドに問題があります。");
-		list.Add(0x91, "設定コマンドのデータサイズに問題があります。");
-		list.Add(0x92, "設定コマンドのインデックスに問題があります。");
-		list.Add(0x93, "製品情報の設定データが保存されていません。");
-		list.Add(0x94, "ユーザーの設定データが保存されていません。");
-		list.Add(0xA0, "通信がバスオフ状態にあります。");
-		list.Add(0xB0, "制御コマンドに問題があります。");
-		list.Add(0xB1, "制御コマンドのデータサイズに問題があります。");
-		list.Add(0xB2, "制御コマンドのインデックスに問題があります。");
-		list.Add(0xB3, "ドライバの温度が保護温度を超えています。");
-		list.Add(0xB4, "エンコーダカウントの値がオーバーフローしました。");
-		list.Add(0xB5, "応答モードに問題があります。");
-		list.Add(0xB6, "応答開始に問題があります。");
-		list.Add(0xC0, "指定したモードが存在しません。");
-		list.Add(0xC1, "初期化モード中です。");
-		list.Add(0xC2, "指定したモードは動作中です。");
-		list.Add(0xFF, "不明なエラー");
+		list.Add(Null, "エラー無し");
+		list.Add(FlashOverflow, "Flashにアクセスできる領域を超えました。");
+		list.Add(FlashVerify, "Flashに書込みしたデータと読込んだデータが違います。");
+		list.Add(FlashBusy, "Flashは現在ビジー状態です。");
+		list.Add(FlashProgram, "Flashの書込みに問題がありました。");
+		list.Add(FlashWRProtected, "Flashの指定領域は保護されています。");
+		list.Add(FlashTimeout, "Flashの書込み待ち時間を過ぎました。");
+		list.Add(UsartOverrun, "USARTの受信処理が終わる前に次のデータを受信しました。");
+		list.Add(UsartNoise, "USARTの受信データにノイズを検出しました。");
+		list.Add(UsartFraming, "USARTのストップビットを検出できませんでした。");
+		list.Add(UsartParity, "USARTのパリティエラーを検出しました。");
+		list.Add(UsartDma, "USARTのDMA転送に問題がありました。");
+		list.Add(UsartTimeout, "USARTフォーマットの受信待ち時間を過ぎました。");
+		list.Add(UsartSum, "USARTフォーマットのチェックサムがあっていません。");
+		list.Add(CanPassive, "CANがパッシブ状態にあります。");
+		list.Add(CanBusOff, "CANがバスオフ状態にあります。");
+		list.Add(SystemCommand, "システムコマンドに問題があります。");
+		list.Add(SystemSize, "システムコマンドのデータサイズに問題があります。");
+		list.Add(SystemIndex, "システムコマンドのインデックスに問題があります。");
+		list.Add(ConfigCommand, "設定コマンドに問題があります。");
+		list.Add(ConfigSize, "設定コマンドのデータサイズに問題があります。");
+		list.Add(ConfigIndex, "設定コマンドのインデックスに問題があります。");
+		list.Add(ConfigProduct, "製品情報の設定データが保存されていません。");
+		list.Add(ConfigUser, "ユーザーの設定データが保存されていません。");
+		list.Add(CommBusOff, "通信がバスオフ状態にあります。");
+		list.Add(ControlCommand, "制御コマンドに問題があります。");
+		list.Add(ControlSize, "制御コマンドのデータサイズに問題があります。");
+		list.Add(ControlIndex, "制御コマンドのインデックスに問題があります。");
+		list.Add(ControlTempOver, "ドライバの温度が保護温度を超えています。");
+		list.Add(ControlCountOver, "エンコーダカウントの値がオーバーフローしました。");
+		list.Add(ControlReplyMode, "応答モードに問題があります。");
+		list.Add(ControlReplyStart, "応答開始に問題があります。");
+		list.Add(ModeNone, "指定したモードが存在しません。");
+		list.Add(ModeInit, "初期化モード中です。");
+		list.Add(ModeRun, "指定したモードは動作中です。");
+		list.Add(Unknown, "不明なエラー");
 		Count = list.Count;
 	}
 	
