@@ -81,7 +81,7 @@ namespace econfig
 		{
 			set
 			{
-				decimal	value2 = (decimal)value;
+				decimal	value2 = value;
 
 				// Assigning outside 1–5000 throws, because NumericUpDown rejects out-of-range
 				// values.
@@ -105,12 +105,12 @@ namespace econfig
 				// Values above 5 leave the current selection unchanged.
 				switch( value )
 				{
-				case 0: rdoControlState .Checked = true;	break;
-				case 1: rdoMotorOut     .Checked = true;	break;
-				case 2: rdoTemperature  .Checked = true;	break;
-				case 3: rdoCurrent      .Checked = true;	break;
-				case 4: rdoAbsolute     .Checked = true;	break;
-				case 5: rdoRelative     .Checked = true;	break;
+				case ControlParameterIndexList.State:       rdoControlState .Checked = true;	break;
+				case ControlParameterIndexList.Output:      rdoMotorOut     .Checked = true;	break;
+				case ControlParameterIndexList.Temperature: rdoTemperature  .Checked = true;	break;
+				case ControlParameterIndexList.Current:     rdoCurrent      .Checked = true;	break;
+				case ControlParameterIndexList.Absolute:    rdoAbsolute     .Checked = true;	break;
+				case ControlParameterIndexList.Relative:    rdoRelative     .Checked = true;	break;
 				}
 			}
 
@@ -119,13 +119,13 @@ namespace econfig
 				byte	value;
 
 				// With no radio checked the index falls back to 0, the control state row.
-				if(      rdoControlState .Checked == true ) { value = 0; }
-				else if( rdoMotorOut     .Checked == true ) { value = 1; }
-				else if( rdoTemperature  .Checked == true ) { value = 2; }
-				else if( rdoCurrent      .Checked == true ) { value = 3; }
-				else if( rdoAbsolute     .Checked == true ) { value = 4; }
-				else if( rdoRelative     .Checked == true ) { value = 5; }
-				else                                        { value = 0; }
+				if(      rdoControlState .Checked == true ) { value = ControlParameterIndexList.State; }
+				else if( rdoMotorOut     .Checked == true ) { value = ControlParameterIndexList.Output; }
+				else if( rdoTemperature  .Checked == true ) { value = ControlParameterIndexList.Temperature; }
+				else if( rdoCurrent      .Checked == true ) { value = ControlParameterIndexList.Current; }
+				else if( rdoAbsolute     .Checked == true ) { value = ControlParameterIndexList.Absolute; }
+				else if( rdoRelative     .Checked == true ) { value = ControlParameterIndexList.Relative; }
+				else                                        { value = ControlParameterIndexList.State; }
 
 				return( value );
 			}
@@ -137,7 +137,7 @@ namespace econfig
 
 			value = 0;
 
-			valCurrentControl = (decimal)value;
+			valCurrentControl = value;
 		}
 		
 		public void InitializeWriteParameter( ConfigParameter cfg , ControlParameter ctl )
@@ -159,50 +159,50 @@ namespace econfig
 
 			switch( cfg.ControlMethod )
 			{
-			case (byte)ControlMethodCodeList.OpenLoop  :
+			case ControlMethodCodeList.OpenLoop  :
 
 				grpCtrl .Text = "モータ制御（オープンループ）";
 			    
 				// Setting Maximum/Minimum clamps the current Value into range, which can raise
 				// ValueChanged and refresh the preview before the unit text below is updated.
-				numCtrlDigital .Maximum = (decimal)cfg.PositiveMax;
-				numCtrlDigital .Minimum = (decimal)cfg.NegativeMax;
+				numCtrlDigital .Maximum = cfg.PositiveMax;
+				numCtrlDigital .Minimum = cfg.NegativeMax;
 
 				txtCtrlValue   .Text    = "0.0";
 				lblCtrlUnit    .Text    = "[%]";
 
 				break;
 
-			case (byte)ControlMethodCodeList.Current   :
+			case ControlMethodCodeList.Current   :
 
 				grpCtrl .Text = "モータ制御（電流制御）";
 			
-				numCtrlDigital .Maximum = (decimal)ccw_max;
-				numCtrlDigital .Minimum = (decimal)cw_max;
+				numCtrlDigital .Maximum = ccw_max;
+				numCtrlDigital .Minimum = cw_max;
 
 				txtCtrlValue   .Text    = "0.00";
 				lblCtrlUnit    .Text    = "[A]";
 
 				break;
 
-			case (byte)ControlMethodCodeList.Velocity  :
+			case ControlMethodCodeList.Velocity  :
 
 				grpCtrl .Text = "モータ制御（速度制御）";
 				
-				numCtrlDigital .Maximum = (decimal)torque_max;
-				numCtrlDigital .Minimum = (decimal)torque_min;
+				numCtrlDigital .Maximum = torque_max;
+				numCtrlDigital .Minimum = torque_min;
 
 				txtCtrlValue   .Text    = "0";
 				lblCtrlUnit    .Text    = "[rpm]";
 
 				break;
 
-			case (byte)ControlMethodCodeList.Position  :
+			case ControlMethodCodeList.Position  :
 
 				grpCtrl .Text = "モータ制御（位置制御）";
 				
-				numCtrlDigital .Maximum = (decimal)torque_max;
-				numCtrlDigital .Minimum = (decimal)torque_min;
+				numCtrlDigital .Maximum = torque_max;
+				numCtrlDigital .Minimum = torque_min;
 
 				txtCtrlValue   .Text    = "0.0";
 				lblCtrlUnit    .Text    = "[°]";
@@ -212,7 +212,7 @@ namespace econfig
 		
 			switch( cfg.ReplyMode )
 			{
-			case (byte)ControlReplyCodeList.None     :
+			case ControlReplyCodeList.None     :
 
 				grpPara       .Text = "制御パラメータ（応答無し）";
 
@@ -224,7 +224,7 @@ namespace econfig
 
 				break;
 
-			case (byte)ControlReplyCodeList.Echo     :
+			case ControlReplyCodeList.Echo     :
 
 				grpPara       .Text = "制御パラメータ（エコー応答）";
 
@@ -236,7 +236,7 @@ namespace econfig
 
 				break;
 
-			case (byte)ControlReplyCodeList.GetOnly  :
+			case ControlReplyCodeList.GetOnly  :
 
 				grpPara       .Text = "制御パラメータ（パラメータのみ応答）";
 
@@ -248,7 +248,7 @@ namespace econfig
 
 				break;
 
-			case (byte)ControlReplyCodeList.Periodic :
+			case ControlReplyCodeList.Periodic :
 
 				grpPara       .Text = "制御パラメータ（定期応答）";
 
@@ -270,7 +270,7 @@ namespace econfig
 		{
 			// While periodic replies run, the parameter selection is locked so the index sent at
 			// start stays the one being reported.
-			if( start == (byte)ReplyStartCodeList.Start )
+			if( start == ReplyStartCodeList.Start )
 			{
 				chkReplyStart   .Text    = "定期応答停止";
 				// Setting Checked here keeps the toggle in step with the board's reported state
@@ -302,7 +302,7 @@ namespace econfig
 		{
 			// With no reply mode the board sends nothing back, so every readout shows "-" rather
 			// than stale numbers.
-			if( cfg.ReplyMode == (byte)ControlReplyCodeList.None )
+			if( cfg.ReplyMode == ControlReplyCodeList.None )
 			{
 				lblControlState		.Text = "-";
 				lblMotorOut			.Text = "-";
@@ -318,17 +318,17 @@ namespace econfig
 				lblControlState		.Text = ControlStateCodeList.FindText( ctl.State );
 
 
-				double motor_ratio = DataConverter.ToDutyPercent( (int)ctl.Output );
+				double motor_ratio = DataConverter.ToDutyPercent( ctl.Output );
 
 				lblMotorOut			.Text = motor_ratio.ToString( "F1" );
 
 
-				double motor_temp  = DataConverter.ToTemperatureDegC( (int)ctl.Temperature );
+				double motor_temp  = DataConverter.ToTemperatureDegC( ctl.Temperature );
 
 				lblTemperature		.Text = motor_temp .ToString( "F1" );
 
 
-				double motor_p3phase = DataConverter.ToCurrentAmpere( (int)ctl.Current );
+				double motor_p3phase = DataConverter.ToCurrentAmpere( ctl.Current );
 
 				lblCurrent			.Text = motor_p3phase .ToString( "F2" );
 
@@ -349,7 +349,7 @@ namespace econfig
 
 				lblRelative			.Text = rpm_pulse .ToString( "D" );
 
-				double rpm		   = DataConverter.ToRelativeRPM( (int)numEncoder.Value , (int)cfg.ControlPeriod , ctl.Relative );
+				double rpm		   = DataConverter.ToRelativeRPM( (int)numEncoder.Value , cfg.ControlPeriod , ctl.Relative );
 
 				lblRPM				.Text = rpm .ToString( "F1" );
 			}
@@ -363,7 +363,7 @@ namespace econfig
 
 			current = (int)numCtrlDigital .Value;
 
-			def = (decimal)current;
+			def = current;
 
 			// Bold marks a value that differs from the last one sent (valCurrentControl); regular
 			// means the box matches what the board was last told.
@@ -377,7 +377,7 @@ namespace econfig
 			// resolution and control period.
 			switch( wrConfig.ControlMethod )
 			{
-			case (byte)ControlMethodCodeList.OpenLoop  :
+			case ControlMethodCodeList.OpenLoop  :
 					
 				val = DataConverter.ToDutyPercent( current );
 
@@ -385,7 +385,7 @@ namespace econfig
 
 				break;
 
-			case (byte)ControlMethodCodeList.Current   :
+			case ControlMethodCodeList.Current   :
 					
 				val = DataConverter.ToCurrentAmpere( current );
 
@@ -393,15 +393,15 @@ namespace econfig
 
 				break;
 
-			case (byte)ControlMethodCodeList.Velocity  :
+			case ControlMethodCodeList.Velocity  :
 
-				val = DataConverter.ToRelativeRPM( (int)numEncoder.Value , (int)wrConfig.ControlPeriod , current );
+				val = DataConverter.ToRelativeRPM( (int)numEncoder.Value , wrConfig.ControlPeriod , current );
 
 				txtCtrlValue .Text = val .ToString( "F0" );
 
 				break;
 
-			case (byte)ControlMethodCodeList.Position  :
+			case ControlMethodCodeList.Position  :
 
 				val = DataConverter.ToAbsoluteDegree( (int)numEncoder.Value , current );
 
@@ -480,9 +480,9 @@ namespace econfig
 
 			// Stop handlers send the request first and only then zero the local control value, so
 			// the display reflects a stop that has already been issued.
-			StopRequest( (byte)ControlStateCodeList.MotorDisable );
+			StopRequest( ControlStateCodeList.MotorDisable );
 
-			def = (decimal)val;
+			def = val;
 
 			// Resetting to zero raises ValueChanged, which may briefly show bold; the font and
 			// baseline are then forced back so zero counts as already sent after a stop.
@@ -490,7 +490,7 @@ namespace econfig
 
 			SetDigitalFont( FontStyle.Regular );
 
-			def = (decimal)val;
+			def = val;
 
 			valCurrentControl = def;
 		}
@@ -502,15 +502,15 @@ namespace econfig
 
 			val = 0;
 
-			StopRequest( (byte)ControlStateCodeList.MotorFree );
+			StopRequest( ControlStateCodeList.MotorFree );
 
-			def = (decimal)val;
+			def = val;
 
 			numCtrlDigital .Value = def;
 
 			SetDigitalFont( FontStyle.Regular );
 
-			def = (decimal)val;
+			def = val;
 
 			valCurrentControl = def;
 		}
@@ -522,14 +522,14 @@ namespace econfig
 
 			val = 0;
 
-			StopRequest( (byte)ControlStateCodeList.MotorBrake );
+			StopRequest( ControlStateCodeList.MotorBrake );
 
-			def = (decimal)val;
+			def = val;
 
 			numCtrlDigital .Value = def;
 			SetDigitalFont( FontStyle.Regular );
 
-			def = (decimal)val;
+			def = val;
 
 			valCurrentControl = def;
 		}
@@ -544,14 +544,14 @@ namespace econfig
 		byte	val;
 		byte	start;
 
-			start = 0;
+			start = ReplyStartCodeList.Stop;
 
-			// The index follows the radio order 0–5 defined in SelectParameter; start is 1 when
+			// The index follows the radio order defined in SelectParameter; start is Start when
 			// the toggle is now checked, because Click fires after Checked has already flipped.
 			val = SelectParameter;
 
-			if( chkReplyStart.Checked == true ) { start = 1; }
-			else                                { start = 0; }
+			if( chkReplyStart.Checked == true ) { start = ReplyStartCodeList.Start; }
+			else                                { start = ReplyStartCodeList.Stop; }
 
 			ReplyRequest( val , start );
 		}
